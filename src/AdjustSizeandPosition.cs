@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class AdjustSizeandPosition : MonoBehaviour
+{
+	public bool _bAdjustSizeAccordingToScreenOnlyInX;
+	public bool _bAdjustSizeAccordingToScreen;
+	public bool _bAdjustPositionAccordingToScreen;
+
+	Vector3 mvScale;
+	Vector3 mvPosition;
+
+	float mvDefaultRatio;
+	float mvCurrentScreenRatio;
+
+	Vector3 mvObjPos;
+	Vector3 mvObjScale;
+
+	float mfResolutionFactor;
+
+	// Use this for initialization
+	void Start () 
+	{
+		// The reference aspect is 4:3; a 16:9 screen (1.778) gives a factor of about 1.33.
+		mvDefaultRatio 		= 1.3334f;
+		mvCurrentScreenRatio	= (float)Screen.width / (float)Screen.height;
+		
+		mfResolutionFactor	= mvCurrentScreenRatio / mvDefaultRatio;
+
+		mvObjPos		= this.gameObject.transform.position;
+		mvObjScale		= this.gameObject.transform.localScale;
+
+		if (_bAdjustSizeAccordingToScreenOnlyInX == true)
+		{
+			mvObjScale.x 	*=	mfResolutionFactor;
+			this.gameObject.transform.localScale	= mvObjScale; 
+		}
+
+		// If both size flags are set, x gets the factor twice.
+		if (_bAdjustSizeAccordingToScreen == true)
+		{
+			mvObjScale.x 	*= mfResolutionFactor;
+			mvObjScale.y 	*= mfResolutionFactor;
+
+			this.gameObject.transform.localScale	= mvObjScale; 
+		}
+
+		if (_bAdjustPositionAccordingToScreen == true)
+		{
+			// Only x is scaled for position, so objects spread sideways on wider screens.
+			mvObjPos.x 		*= mfResolutionFactor;
+
+			this.gameObject.transform.position	= mvObjPos;
+		}
+	}
+}

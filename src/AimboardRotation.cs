@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Spins three circles about the world x axis at different rates and directions.
+/// </summary>
+public class AimboardRotation : MonoBehaviour {
+
+	public GameObject _goCircle1;
+	public GameObject _goCircle2;
+	public GameObject _goCircle3;
+
+
+	Vector3 vRot1;
+	Vector3 vRot2 ;
+	Vector3 vRot3 ;
+
+
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+
+		vRot1 = _goCircle1.transform.eulerAngles;
+		// Each frame x is set back to zero before the spin step. Because of that, every frame only
+		// adds one small step in x rather than building up.
+		vRot1.x = 0f;
+
+		vRot2 = _goCircle2.transform.eulerAngles;
+		vRot2.x = 0f;
+
+
+		vRot3 = _goCircle3.transform.eulerAngles;
+		vRot3.x = 0f;
+
+
+
+		_goCircle1.transform.eulerAngles = vRot1;
+		_goCircle2.transform.eulerAngles = vRot2;
+		_goCircle3.transform.eulerAngles = vRot3;
+
+		_goCircle1.transform.RotateAround(_goCircle1.transform.position,Vector3.right,40 * Time.deltaTime);
+		_goCircle2.transform.RotateAround(_goCircle2.transform.position,Vector3.left,35* Time.deltaTime);
+		_goCircle3.transform.RotateAround(_goCircle3.transform.position,Vector3.right,25 * Time.deltaTime);
+
+	}
+}

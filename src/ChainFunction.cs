@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves back and forth on x between about -2 and 2.5.
+/// </summary>
+public class ChainFunction : MonoBehaviour {
+
+	// Use this for initialization
+
+	float mfZpos ;
+
+	float  ratio ;
+
+	void Start () 
+	{
+		mfZpos = 3.6f;
+		// The ratio is fixed to the first frame's delta, so the easing per tick depends on that
+		// frame's length.
+		ratio = Time.deltaTime ;
+	
+		InvokeRepeating("Moving", 0.1f, 0.03f);
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+
+		posChange();
+	
+	}
+
+	void Moving()
+	{
+		float step = Mathf.Lerp(transform.position.x, mfZpos, ratio);
+	
+		transform.position = new Vector3(step,transform.position.y,transform.position.z);
+		
+	}
+
+
+	void posChange()
+	{
+
+		if(this.transform.position.x >2.5f)
+		{
+			// mfZpos is actually an x target. Passing 2.5 turns it toward -3, and passing -2 turns
+			// it back toward 3.
+			mfZpos = -3.0f;
+		}
+		if(this.transform.position.x <-2f)
+		{
+			mfZpos = 3f;
+		}
+
+	}
+
+}

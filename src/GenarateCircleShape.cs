@@ -1,0 +1,104 @@
+using UnityEngine;
+
+public class GenarateCircleShape : MonoBehaviour {
+
+	// Use this for initialization
+
+	public GameObject _goTargetBoard;
+	void Start ()
+	{
+		CreateCircularForm(15f,15,50f);
+
+		CreateCircularForm(10f,7,-40f);
+
+		CreateCircularForm(5f,3,35f);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+		RayCAstoption();
+	}
+
+	/// <summary>
+	/// Places the boards evenly on a circle in the y-z plane around this object. Each one faces the
+	/// centre and orbits it.
+	/// </summary>
+	public void CreateCircularForm(float fRadius, int iTotalNoofObjects, float fRotaionSpeed)
+	{
+		Vector3 p = transform.position;
+
+		for(int x=0; x < iTotalNoofObjects;x ++)
+		{
+			
+			Vector3 pos = RandomCircle( p, fRadius,x,iTotalNoofObjects);
+
+			Quaternion rot =  Quaternion.FromToRotation (Vector3.forward, p-pos);
+			GameObject segment = Instantiate(_goTargetBoard, pos, rot) as GameObject;
+			
+			segment.GetComponent<CircularPath>().InitializeObject(this.gameObject,fRotaionSpeed);
+
+			segment.transform.parent = this.transform;
+
+		}
+
+
+	}
+
+	
+	 Vector3 RandomCircle ( Vector3 center,  float radius,int iObjNo ,int iTotalNoofObjects)
+	{
+
+		// Integer division happens before the value becomes a float. With 7 objects the step is
+		// 360/7 = 51, not 51.43, so a small gap is left.
+		float x = iObjNo * 360/iTotalNoofObjects;
+
+		
+		Vector3 pos;
+		
+
+		pos.y =  center.y + radius * Mathf.Sin(x * Mathf.Deg2Rad);
+
+		pos.z = center.z + radius * Mathf.Cos(x * Mathf.Deg2Rad);
+
+		pos.x = center.x;
+
+		return pos;
+		
+		
+		
+	}
+
+
+
+	void RayCAstoption()
+	{
+
+		RaycastHit hit ;
+
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		
+		if(Input.GetMouseButtonDown(0))
+		{
+			
+			if(Physics.Raycast(ray,out hit))
+			{
+				// Only colliders tagged Target are removed. Other hits are ignored.
+				if(hit.collider.tag == "Target")
+				{
+					Debug.DrawLine(ray.origin,hit.point);
+	
+                    Destroy(hit.collider.gameObject);
+                
+                    
+				}
+			}
+		}
+		
+
+				
+	}
+	
+	
+}

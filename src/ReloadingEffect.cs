@@ -1,0 +1,160 @@
+using UnityEngine;
+
+public class ReloadingEffect : MonoBehaviour {
+	
+	public GameObject _goReloadButton;
+	public GameObject HUD_camara;
+	bool mbRotate;
+	bool mbMouseTouch;
+	Vector3 VmosuePos;
+	Vector3 VNormalpos;
+	Vector3 mvInitialTouchPos;
+	public bool bReloadButton;
+	
+	
+	void  Start () 
+	{
+		mbRotate = false;
+		mbMouseTouch = false;
+		VNormalpos = transform.position;
+		bReloadButton = false;
+		HUD_camara = GameObject.Find ("HUDcamara");
+	}
+	void Update () 
+	{
+        ReloadFunction();
+	}
+	
+	void ReloadFunction()
+	{
+		RaycastHit hit;
+		Ray ray = HUD_camara.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
+
+        if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 100))
+        {
+            if (hit.collider.tag == "Reload")
+            {
+                mvInitialTouchPos = HUD_camara.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+                mbRotate = true;
+                mbMouseTouch = true;
+            }
+        }
+
+				
+        if (Input.GetMouseButtonUp(0))
+        {
+            if (mbMouseTouch)
+            {
+                iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+            }
+            mbRotate = false;
+            mbMouseTouch = false;
+
+        }
+        if (mbMouseTouch)
+        {
+            MovingButton(Input.mousePosition);
+            ButtonRotation();
+        }
+
+	}
+
+	
+	void ButtonRotation()
+	{
+		if (mbRotate) 
+		{
+			_goReloadButton.transform.eulerAngles += new Vector3(0, 0,5);
+			
+		}
+		else
+			_goReloadButton.transform.eulerAngles = new Vector3(0, 0,0);
+		
+	}
+
+	
+	void MovingButton(Vector2 posVal)
+	{
+         
+		if(mbMouseTouch)
+		{
+             VmosuePos = HUD_camara.GetComponent<Camera>().ScreenToWorldPoint(posVal);
+			VmosuePos = VmosuePos-mvInitialTouchPos;
+			VmosuePos.z = 0;
+			
+			Vector3 Valrue = transform.position;
+		    VNormalpos.x =  Valrue.x;
+			Valrue.y = 2.86f + VmosuePos.y;
+			if(Valrue.y > 2.86f)
+			{
+				Valrue.y = 2.86f;	
+			}
+			if(Valrue.y < 2f)
+			{
+				bReloadButton = true;
+				Valrue.y = 2f;	
+				mbMouseTouch = false;
+                iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+				Soundhandler.Instance.PLayReloadGun();
+			}
+			transform.position  = Valrue;
+		}
+		
+	}
+	void TouchReload ()
+	{
+		foreach (Touch currentTouch in Input.touches)
+		{
+			if(currentTouch.phase == TouchPhase.Began)
+			{
+				RaycastHit hit;
+				Ray ray = HUD_camara.GetComponent<Camera>().ScreenPointToRay(currentTouch.position);
+				
+				if (Physics.Raycast(ray, out hit, 100))
+				{
+					if(hit.collider.tag == "Reload")
+					{
+						mvInitialTouchPos = HUD_camara.GetComponent<Camera>().ScreenToWorldPoint(currentTouch.position);
+						mbRotate = true;
+						mbMouseTouch = true;
+					}	
+				}						
+			}
+			else if(currentTouch.phase == TouchPhase.Ended)
+			{
+				RaycastHit hit;
+				Ray ray = HUD_camara.GetComponent<Camera>().ScreenPointToRay(currentTouch.position);
+				
+				if (Physics.Raycast(ray, out hit, 100))
+				{
+					if(hit.collider.tag == "Reload")
+					{
+						if(mbMouseTouch)
+						{
+                            iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+						}
+						mbRotate = false;
+						mbMouseTouch = false;
+					}
+				}						
+			}
+			if(currentTouch.phase == TouchPhase.Moved || currentTouch.phase == TouchPhase.Stationary)
+			{
+				RaycastHit hit;
+				Ray ray = HUD_camara.GetComponent<Camera>().ScreenPointToRay(currentTouch.position);
+				
+				if (Physics.Raycast(ray, out hit, 100))
+				{
+					if(hit.collider.tag == "Reload" &&  mbMouseTouch)
+					{
+						MovingButton(currentTouch.position);
+						ButtonRotation();
+						
+					}
+				}
+			}
+			
+		}
+		
+	}
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Xml;
+using UnityEngine.UI;
+
+public class XMLEditor : MonoBehaviour {
+
+	public TextAsset textXML;
+
+	public void ReadXmlData(GameObject goPattermanager,int iPatternNo)
+    {
+        XmlDocument xmlData = new XmlDocument();
+
+        xmlData.LoadXml(textXML.text);
+
+        XmlNode rootSound = xmlData.FirstChild;
+
+
+        foreach (XmlNode node in rootSound.ChildNodes)
+        {
+            if (node .Name== "Path"+iPatternNo)
+            {
+                XmlNode _node=node;
+                    if (_node.FirstChild.Name == "Element")
+                    {
+                       XmlAttributeCollection _attributecollection= GetAttributes(_node.FirstChild);
+                       string _sname = _attributecollection.GetNamedItem("Name").Value;
+                        Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value),
+                            float.Parse(_attributecollection.GetNamedItem("y").Value),
+                            float.Parse(_attributecollection.GetNamedItem("z").Value));
+                        Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value),
+                            float.Parse(_attributecollection.GetNamedItem("Yrot").Value),
+                            float.Parse(_attributecollection.GetNamedItem("Zrot").Value));
+                        _node = _node.FirstChild;
+                        goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
+                    }
+                    while (_node.NextSibling!=null)
+                    {
+                      
+                        if (_node.NextSibling.Name == "Element")
+                        {
+                            XmlAttributeCollection _attributecollection = GetAttributes(_node.NextSibling);
+                            string _sname = _attributecollection.GetNamedItem("Name").Value;
+                            Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value),
+                                float.Parse(_attributecollection.GetNamedItem("y").Value),
+                                float.Parse(_attributecollection.GetNamedItem("z").Value));
+                            Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value),
+                                float.Parse(_attributecollection.GetNamedItem("Yrot").Value),
+                                float.Parse(_attributecollection.GetNamedItem("Zrot").Value));
+                            _node = _node.NextSibling;
+                            goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
+                        }
+                        else
+                        {
+                            _node = _node.NextSibling;
+                        }
+                    }
+
+                
+            }
+        }
+    }
+    private XmlAttributeCollection GetAttributes(XmlNode node)
+    {
+        XmlAttributeCollection attr = node.Attributes;
+        return attr;
+    }
+}

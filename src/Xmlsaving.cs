@@ -1,0 +1,66 @@
+using System.Xml;
+using System.IO;
+using UnityEngine;
+/// <summary>
+/// Editor helper that records the children of _goPath into an XML file under the data folder.
+/// </summary>
+public class Xmlsaving : MonoBehaviour
+{
+    public GameObject _goPath;
+    public bool SaveLevel;
+
+    // Use this for initialization
+    void Start()
+    {
+        SaveLevel = false;
+    }
+    public void WriteXMLFile()
+    {
+        string filePath = Application.dataPath + "/xmlsave.xml";
+        XmlDocument Doc = new XmlDocument();
+        Doc.XmlResolver = null;
+
+        // When no file exists, nothing is written. The file must already exist with a root
+        // element.
+        if (File.Exists(filePath))
+        {
+            Doc.Load(filePath);
+
+            XmlNode root = Doc.CreateElement("Settings");
+
+            XmlElement PathattrNode = Doc.CreateElement("Path");
+            // Each save prepends a new Path block, so earlier saves stay below the newest one.
+            Doc.DocumentElement.PrependChild(PathattrNode);
+            
+
+           foreach(Transform trChild in _goPath.transform)
+            {
+                XmlElement flower = Doc.CreateElement("Element");
+                PathattrNode.AppendChild(flower);
+                flower.SetAttribute("Name", trChild.name);
+                Vector3 pos = trChild.position;
+                Vector3 rot = trChild.eulerAngles;
+                // Floats use the current culture's format, so the decimal separator depends on the
+                // device locale.
+                flower.SetAttribute("x", pos.x.ToString());
+                flower.SetAttribute("Xrot", rot.x.ToString());
+                flower.SetAttribute("y", pos.y.ToString());
+                flower.SetAttribute("Yrot", rot.y.ToString());
+                flower.SetAttribute("z", pos.z.ToString());
+                flower.SetAttribute("Zrot", rot.z.ToString());
+            }
+          
+          
+            Doc.Save(filePath);
+        }
+    }
+    void OnGUI()
+    {
+        // The rectangle uses height for x and width for y, so the button moves with screen
+        // orientation.
+        if (GUI.Button(new Rect(Screen.height / 2, Screen.width / 2, 100, 50), "Save"))
+        {
+            WriteXMLFile();
+        }
+    }
+}
