@@ -119,7 +119,7 @@ public class PlayerGun : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("GunNO") != 2)
                     {
-                        mgoGun.GetComponent<Animation>().Play("GunAnim");
+                        mgoGun.GetComponent<UnityEngine.Animation>().Play("GunAnim");
                     }
                     
                     if (ibulletCount != 0)
@@ -391,7 +391,7 @@ public class PlayerGun : MonoBehaviour
                             {
                                 if (PlayerPrefs.GetInt("GunNO") != 2)
                                 {
-                                    mgoGun.GetComponent<Animation>().Play("GunAnim");
+                                    mgoGun.GetComponent<UnityEngine.Animation>().Play("GunAnim");
                                 }
                                   
                                 mbShoot = true;
