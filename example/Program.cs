@@ -61,11 +61,13 @@ public static class Program
     /// <summary>Presses a button of the screen shown now, as a tap on it would, in the next frame.</summary>
     public static void Click(string name)
     {
-        var screen = CurrentScreen();
-        var button = screen?.transform.FindChild(name);
-        if (button == null) { Console.WriteLine($"no button {name} on this screen"); return; }
-        screen.SendMessage("OnBtnClick", button.gameObject);
-        Frames(1);
+        Engine.Step(Frame, () =>
+        {
+            var screen = CurrentScreen();
+            var button = screen?.transform.FindChild(name);
+            if (button == null) Console.WriteLine($"no button {name} on this screen");
+            else screen.SendMessage("OnBtnClick", button.gameObject);
+        });
     }
 
     static void Show()

@@ -39,7 +39,7 @@ public static class SceneBuilder
         camera.AddComponent<random>();
 
         var hud = new GameObject("HUDcamara");
-        hud.transform.position = new Vector3(1000, 0, 0);
+        hud.transform.position = new Vector3(0, 0, -1000);
         var hudCamera = hud.AddComponent<Camera>();
         hudCamera.orthographic = true;
 
@@ -103,7 +103,7 @@ public static class SceneBuilder
     static GameObject Screen<T>(string name, out T script, params string[] buttons) where T : MonoBehaviour
     {
         var go = Prefab(name);
-        go.transform.position = new Vector3(1000, 0, 10);
+        go.transform.position = new Vector3(0, 0, -990);
         go.AddComponent<Canvas>();
         script = go.AddComponent<T>();
         for (int i = 0; i < buttons.Length; i++) Child(go, buttons[i], -6 + 1.5f * i, -2);
@@ -180,7 +180,7 @@ public static class SceneBuilder
         s._goBulletNo = Text(go, "Rounds", 6, -4);
         s._Reload = Sprite(go, "ReloadSign", 6, -3);
         var trigger = Prefab("Trigger");
-        trigger.transform.position = new Vector3(1004, 2.86f, 10);
+        trigger.transform.position = new Vector3(4, 2.86f, -990);
         s._goTrigger = trigger;
         var button = Box(Child(trigger, "ReloadButton"), Vector3.zero, new Vector3(1, 1, 1));
         button.tag = "Reload";
@@ -252,7 +252,7 @@ public static class SceneBuilder
         gun._goBullethole = Prefab("BulletHole");
         gun._goBullethole.AddComponent<SpriteRenderer>();
         gun._goBlinkRed = Prefab("BlinkRed");
-        gun._goBlinkRed.transform.position = new Vector3(1000, 0, 5);
+        gun._goBlinkRed.transform.position = new Vector3(0, 0, -995);
         gun._goBlinkRed.AddComponent<SpriteRenderer>();
         gun._goBlinkRed.AddComponent<BlinkRed>();
         gun._goGunSPark = Prefab("GunSpark");

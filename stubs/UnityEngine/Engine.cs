@@ -72,8 +72,8 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> SceneObjects => objects.Where(g => g.inScene).ToList();
 
-        /// <summary>One frame of dt seconds.</summary>
-        public static void Step(float dt)
+        /// <summary>One frame of dt seconds; events (a button's press) are handed on after the Starts, as the UI's event system does.</summary>
+        public static void Step(float dt, Action events = null)
         {
             deltaTime = dt;
             time += dt;
@@ -81,6 +81,7 @@ namespace UnityEngine
             foreach (var go in objects.Where(g => g.inScene && g.activeInHierarchy).ToList())
                 go.GetComponent<Rigidbody>()?.Move(dt);
             RunStarts();
+            events?.Invoke();
             Run("Update");
             RunInvokes();
             RunRoutines();

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AndroidSide;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Plays the game through the example's scene builder and loop, as a player would.</summary>
+static class Player
+{
+    public static string Prefs;
+
+    /// <summary>Starts the game with a new PlayerPrefs file holding the given values; it shows the loading screen.</summary>
+    public static void Launch(params (string key, int value)[] prefs)
+    {
+        Prefs = Path.GetTempFileName();
+        File.WriteAllLines(Prefs, prefs.Select(p => $"{p.key}\tint\t{p.value}"));
+        Relaunch();
+    }
+
+    /// <summary>Starts again with the same PlayerPrefs file.</summary>
+    public static void Relaunch()
+    {
+        Interactor.AnswerPaid(false);
+        Interactor.Requests.Clear();
+        SceneBuilder.Start(Prefs, Path.GetTempPath());
+    }
+
+    /// <summary>Starts and runs until the menu shows.</summary>
+    public static void ToMenu(params (string key, int value)[] prefs)
+    {
+        Launch(prefs);
+        Frames(80);
+        Assert.Equal("MenuScreen", Shown);
+    }
+
+    /// <summary>From the menu: a level, Play, and half a second of play.</summary>
+    public static PlayerGun Play(int level)
+    {
+        Click("Level" + level);
+        Click("Play");
+        Frames(40);
+        Assert.Equal("HudScreen", Shown);
+        return Gun;
+    }
+
+    public static void Frames(int n) => Program.Frames(n);
+    public static void Click(string button) => Program.Click(button);
+    /// <summary>Escape, and the frame after it, when a screen it opened has started.</summary>
+    public static void Escape()
+    {
+        Engine.PressKey(KeyCode.Escape);
+        Frames(2);
+    }
+    public static void Touch(float x, float y, TouchPhase phase)
+    {
+        Engine.Touch(x, y, phase);
+        Frames(1);
+    }
+    public static void Tap(float x, float y)
+    {
+        Touch(x, y, TouchPhase.Began);
+        Touch(x, y, TouchPhase.Ended);
+    }
+
+    public static string Shown => Program.CurrentScreen()?.name.Replace("(Clone)", "");
+    public static PlayerGun Gun => Camera.main.GetComponentInChildren<PlayerGun>();
+    public static int Pref(string key) => PlayerPrefs.GetInt(key);
+    public static List<int> Sent => Interactor.Requests.Select(r => r.type).ToList();
+
+    /// <summary>A part of the screen shown now, by name.</summary>
+    public static GameObject Part(string name) => Find(Program.CurrentScreen().transform, name);
+    public static string Text(string name) => Part(name).GetComponent<Text>().text;
+    static GameObject Find(Transform t, string name)
+    {
+        foreach (Transform c in t)
+        {
+            if (c.name == name) return c.gameObject;
+            var found = Find(c, name);
+            if (found != null) return found;
+        }
+        return null;
+    }
+}
