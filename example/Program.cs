@@ -80,7 +80,9 @@ public static class Program
         foreach (var go in Engine.SceneObjects.Where(g => g.tag != "Untagged" && g.tag != "MainCamera" && g.activeInHierarchy))
         {
             Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-            if (p.z > 0 && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height)
+            bool hidden = Physics.Raycast(new Ray(cam.transform.position, go.transform.position - cam.transform.position), out var hit,
+                                          Vector3.Distance(cam.transform.position, go.transform.position)) && hit.transform.root != go.transform.root;
+            if (!hidden && p.z > 0 && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height)
                 Console.WriteLine($"  in view: {go.tag} {go.name} at screen ({p.x:F0}, {p.y:F0}), {p.z:F1} away");
         }
     }

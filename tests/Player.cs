@@ -64,6 +64,33 @@ static class Player
         Touch(x, y, TouchPhase.Ended);
     }
 
+    /// <summary>Turns the main camera so that the next frame's shot meets the point, and runs a frame so that the
+    /// pointer follows. The view wanders a step a frame along its own axes, so the shot leaves two steps on.</summary>
+    public static void AimAt(Vector3 point)
+    {
+        Transform cam = Camera.main.transform;
+        Vector3 before = cam.position;
+        Frames(1);
+        Vector3 step = Quaternion.Inverse(cam.rotation) * (cam.position - before);
+        Quaternion aim = cam.rotation;
+        for (int i = 0; i < 3; i++)
+        {
+            Vector3 d = aim * step;
+            Vector3 f = (point - cam.position - d * 2).normalized;
+            aim = Quaternion.Euler(-(float)System.Math.Asin(f.y) * Mathf.Rad2Deg, (float)System.Math.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0);
+        }
+        cam.rotation = aim;
+        Frames(1);
+    }
+
+    /// <summary>Waits for the last shot's recoil, aims at the target (moved by the offset) and taps in the lower-right quarter.</summary>
+    public static void FireAt(GameObject target, Vector3 offset = default)
+    {
+        Frames(15);
+        AimAt(target.transform.position + offset);
+        Tap(1000, 200);
+    }
+
     public static string Shown => Program.CurrentScreen()?.name.Replace("(Clone)", "");
     public static PlayerGun Gun => Camera.main.GetComponentInChildren<PlayerGun>();
     public static int Pref(string key) => PlayerPrefs.GetInt(key);
