@@ -73,9 +73,9 @@ public class SwipeGunSelection : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0) && mbTouch) {
 			mbTouch = false;
 
-			// Rounds to the nearest item: with 90 degree spacing, 130 degrees gives 1 minus 0 is
-			// 1, while 140 gives 1 minus 1 is 0.
-			miCurrentItemNo = (int)(transform.eulerAngles.y/mfItemAngle  - (int)((transform.eulerAngles.y%mfItemAngle)/(mfItemAngle/2)));
+			// Rounds to the nearest item: with 90 degree spacing, 130 degrees gives 1 plus 0 is
+			// 1, while 140 gives 1 plus 1 is 2.
+			miCurrentItemNo = (int)(transform.eulerAngles.y/mfItemAngle  + (int)((transform.eulerAngles.y%mfItemAngle)/(mfItemAngle/2)));
 
 			RotateSelectionFinal();
 		}
@@ -85,7 +85,7 @@ public class SwipeGunSelection : MonoBehaviour {
 			if(mbTouch) {
 				mbTouch = false;
 				
-				miCurrentItemNo = (int)(transform.eulerAngles.y/mfItemAngle  - (int)((transform.eulerAngles.y%mfItemAngle)/(mfItemAngle/2)));
+				miCurrentItemNo = (int)(transform.eulerAngles.y/mfItemAngle  + (int)((transform.eulerAngles.y%mfItemAngle)/(mfItemAngle/2)));
 				
 				RotateSelectionFinal();
 			}
