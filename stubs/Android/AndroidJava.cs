@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className) { ClassName = className; }
-        public string ClassName { get; }
+        public AndroidJavaObject(string className) { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

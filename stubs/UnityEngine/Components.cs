@@ -121,7 +121,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public RigidbodyConstraints constraints;
-        public float mass = 1f;
 
         /// <summary>Pushes the body away from the point, less the farther it is, nothing past the radius.</summary>
         public void AddExplosionForce(float force, Vector3 position, float radius)
@@ -129,7 +128,7 @@ namespace UnityEngine
             Vector3 away = transform.position - position;
             float distance = away.magnitude;
             if (distance > radius) return;
-            velocity += (distance < 1e-4f ? Vector3.up : away / distance) * (force * (1 - distance / radius) / mass);
+            velocity += (distance < 1e-4f ? Vector3.up : away / distance) * (force * (1 - distance / radius));
         }
 
         internal void Move(float dt)
@@ -176,11 +175,6 @@ namespace UnityEngine
         public int[] triangles { get => submeshes.SelectMany(t => t).ToArray(); set => submeshes = new List<int[]> { value }; }
         public int subMeshCount => submeshes.Count;
         public int[] GetTriangles(int submesh) => submeshes[submesh];
-        public void SetTriangles(int[] indices, int submesh)
-        {
-            while (submeshes.Count <= submesh) submeshes.Add(new int[0]);
-            submeshes[submesh] = indices;
-        }
         internal Mesh Copy() => new Mesh { name = name, vertices = vertices, normals = normals, uv = uv, submeshes = submeshes.ToList() };
     }
 

@@ -97,7 +97,6 @@ namespace UnityEngine
                     loading = null;
                     LoadScene(scene);
                     op.progress = 1f;
-                    op.isDone = true;
                 }
                 else op.progress = Math.Min(0.9f, op.progress + 0.1f);
             }
@@ -364,7 +363,6 @@ namespace UnityEngine
     public class AsyncOperation
     {
         public float progress { get; internal set; }
-        public bool isDone { get; internal set; }
     }
 
     public static class Application
