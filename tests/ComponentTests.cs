@@ -22,6 +22,7 @@ public class ComponentTests
     {
         data = Directory.CreateTempSubdirectory().FullName;
         Engine.Reset(1280, 720, null, data);
+        UnityEngine.Random.InitState(7);
         Engine.Build(build);
     }
 

@@ -19,9 +19,10 @@ static class Player
         Relaunch();
     }
 
-    /// <summary>Starts again with the same PlayerPrefs file.</summary>
+    /// <summary>Starts again with the same PlayerPrefs file; the engine's random numbers are seeded, so a run repeats.</summary>
     public static void Relaunch()
     {
+        UnityEngine.Random.InitState(7);
         Interactor.AnswerPaid(false);
         Interactor.Requests.Clear();
         SceneBuilder.Start(Prefs, Path.GetTempPath());
