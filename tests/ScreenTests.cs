@@ -118,15 +118,23 @@ public class ScreenTests
         Assert.Equal(("GYRO", 1, true), (Text("Control"), Pref("Control"), Camera.main.GetComponent<CamaraScripts>().mbbyroScope));
         Click("Control");
         Assert.Equal(("TOUCH", 0, false), (Text("Control"), Pref("Control"), Camera.main.GetComponent<CamaraScripts>().mbbyroScope));
-        string[] back = { "MenuScreen", "GunSelectionScreen", "PauseScreen", "GameOverScreen" };
-        for (int i = 1; i <= 4; i++)
+        Click("Back");
+        Click("Level1");
+        Click("Play");
+        Frames(10);
+        BackLeadsTo("Back", "SettingScreen", "MenuScreen", "GunSelectionScreen", "PauseScreen", "GameOverScreen");
+    }
+
+    /// <summary>With the key at 1..4 in turn, Back (odd) or Escape (even) on the screen leads to the matching screen.</summary>
+    static void BackLeadsTo(string key, string screen, params string[] back)
+    {
+        for (int i = 1; i <= back.Length; i++)
         {
-            PlayerPrefs.SetInt("Back", i);
-            UIHandler.ShowScreen("SettingScreen");
+            PlayerPrefs.SetInt(key, i);
+            UIHandler.ShowScreen(screen);
             Frames(1);
             if (i % 2 == 0) Escape(); else Click("Back");
             Assert.Equal(back[i - 1], Shown);
-            if (i == 2) Click("Play");
         }
     }
 
@@ -143,19 +151,11 @@ public class ScreenTests
         Interactor.AnswerPaid(true);
         Click("3_Doller");
         Assert.Equal((4600, 1, ""), (Pref("Coin"), Pref("RemoveAds"), Text("RemoveAds")));
-        string[] back = { "GunSelectionScreen", "ExtraTimeScreen", "GameOverScreen", "MenuScreen" };
         Click("Back");
         Click("Level1");
         Click("Play");
         Frames(10);
-        for (int i = 1; i <= 4; i++)
-        {
-            PlayerPrefs.SetInt("ShopBack", i);
-            UIHandler.ShowScreen("ShopScreen");
-            Frames(1);
-            if (i % 2 == 0) Escape(); else Click("Back");
-            Assert.Equal(back[i - 1], Shown);
-        }
+        BackLeadsTo("ShopBack", "ShopScreen", "GunSelectionScreen", "ExtraTimeScreen", "GameOverScreen", "MenuScreen");
         Assert.Empty(Engine.Errors);
     }
 }
