@@ -1,6 +1,6 @@
 // The example: plays the engine's part for the game. It starts the Loading scene, then reads commands from
 // standard input, one a line, runs the frames and prints what the player would see.
-//   frames N | click NAME | touch X Y PHASE | key Escape | gyro X Y | show | prefs
+//   frames N | click NAME | touch X Y PHASE | mouse X Y Down|Up | key Escape | gyro X Y | show | prefs
 // Arguments: [PlayerPrefs file] (default PlayerPrefs.txt in the working folder); the data folder is ./data.
 using System;
 using System.Globalization;
@@ -17,7 +17,7 @@ public static class Program
     {
         string prefs = Path.GetFullPath(args.Length > 0 ? args[0] : "PlayerPrefs.txt");
         SceneBuilder.Start(prefs, Path.GetFullPath("data"));
-        Console.WriteLine($"started: PlayerPrefs in {prefs}; type frames N, click NAME, touch X Y PHASE, key Escape, gyro X Y, show, prefs");
+        Console.WriteLine($"started: PlayerPrefs in {prefs}; type frames N, click NAME, touch X Y PHASE, mouse X Y Down|Up, key Escape, gyro X Y, show, prefs");
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -29,6 +29,10 @@ public static class Program
                 case "click": Click(w[1]); break;
                 case "touch":
                     Engine.Touch(Number(w[1]), Number(w[2]), Enum.Parse<TouchPhase>(w[3]));
+                    Frames(1);
+                    break;
+                case "mouse":
+                    Engine.Mouse(Number(w[1]), Number(w[2]), w[3] == "Down");
                     Frames(1);
                     break;
                 case "key":

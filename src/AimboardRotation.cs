@@ -26,16 +26,11 @@ public class AimboardRotation : MonoBehaviour {
 	{
 
 		vRot1 = _goCircle1.transform.eulerAngles;
-		// Each frame x is set back to zero before the spin step. Because of that, every frame only
-		// adds one small step in x rather than building up.
-		vRot1.x = 0f;
 
 		vRot2 = _goCircle2.transform.eulerAngles;
-		vRot2.x = 0f;
 
 
 		vRot3 = _goCircle3.transform.eulerAngles;
-		vRot3.x = 0f;
 
 
 

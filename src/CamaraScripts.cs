@@ -105,9 +105,9 @@ public class CamaraScripts : MonoBehaviour {
 				{
 					if(Input.mousePosition.x <= (Screen.width / 2))
 					{
-						// Slerp on Euler vectors blends each angle as a number. Because of the
-						// clamps above, x stays within 330..360 or 0..30.
-						this.transform.eulerAngles = Vector3.Slerp(this.transform.eulerAngles, mvTargetRotation, Time.deltaTime *miGunSensitivity);
+						// Blends the rotations, so a turn across 0/360 degrees takes the short way.
+						// Because of the clamps above, x stays within 330..360 or 0..30.
+						this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(mvTargetRotation), Time.deltaTime *miGunSensitivity);
 					}
 				}
 				else 
@@ -372,6 +372,12 @@ public class CamaraScripts : MonoBehaviour {
 	{
 		foreach(Touch touch in Input.touches)
 		{
+			// The steering finger ends wherever it is lifted or cancelled.
+			if(touch.fingerId == iTouchid && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+			{
+				iTouchid = -1;
+				mbMouseBegan = false;
+			}
 
 			if(touch.position.x < (Screen.width / 2))
 			{

@@ -50,9 +50,8 @@ public class GenarateCircleShape : MonoBehaviour {
 	 Vector3 RandomCircle ( Vector3 center,  float radius,int iObjNo ,int iTotalNoofObjects)
 	{
 
-		// Integer division happens before the value becomes a float. With 7 objects the step is
-		// 360/7 = 51, not 51.43, so a small gap is left.
-		float x = iObjNo * 360/iTotalNoofObjects;
+		// Even steps: with 7 objects the step is 360/7 = 51.43 degrees.
+		float x = iObjNo * 360f/iTotalNoofObjects;
 
 		
 		Vector3 pos;

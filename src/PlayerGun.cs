@@ -91,7 +91,15 @@ public class PlayerGun : MonoBehaviour
             if (GunPoint != null)
             {
                 ShootingFunction();
+                // The mouse fires only without touches: on a phone each touch also presses the
+                // mouse button.
+                if (Input.touchCount == 0)
+                {
+                    Shooting();
+                }
             }
+            // A tap fires once, in the frame it began, wherever the finger goes after.
+            mbShoot = false;
             // Sits after the firing calls, so this frame's ray starts from the aim point left by
             // the previous frame's camera pose.
             SettingPOs();
@@ -359,7 +367,8 @@ public class PlayerGun : MonoBehaviour
 
     /// <summary>
     /// Touch input sets mbShoot when a touch in the lower-right quarter begins over a collider;
-    /// later phases clear it, so at most one shot is fired per tap.
+    /// later phases clear it, and so does Update after the firing call, so at most one shot is fired
+    /// per tap.
     /// </summary>
     void TouchShooting()
     {

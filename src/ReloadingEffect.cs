@@ -48,6 +48,7 @@ public class ReloadingEffect : MonoBehaviour {
                 iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
             }
             mbRotate = false;
+            ButtonRotation();
             mbMouseTouch = false;
 
         }
@@ -134,6 +135,7 @@ public class ReloadingEffect : MonoBehaviour {
                             iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
 						}
 						mbRotate = false;
+						ButtonRotation();
 						mbMouseTouch = false;
 					}
 				}						

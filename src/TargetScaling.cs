@@ -160,14 +160,14 @@ public class TargetScaling : MonoBehaviour {
     {
         Xaxis = Input.gyro.rotationRate.x;
         Yaxis = Input.gyro.rotationRate.y;
-        // The spread opens at a pitch rate above 0.3 or below -0.03; the yaw test below then
-        // overrides the result, so only yaw decides the final scale.
+        // The spread opens at a pitch or yaw rate above 0.3 or below -0.03, and closes when
+        // neither turns.
         if (Xaxis > 0.3f || Xaxis < -0.03f)
         {
             newScale = 0.5f;
             newScaleX = 0.5f;
         }
-        if (Yaxis > 0.3f || Yaxis < -0.03f)
+        else if (Yaxis > 0.3f || Yaxis < -0.03f)
         {
             newScale = 0.5f;
             newScaleX = 0.5f;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using UnityEngine.UI;
 
 public class XMLEditor : MonoBehaviour {
@@ -24,12 +25,12 @@ public class XMLEditor : MonoBehaviour {
                     {
                        XmlAttributeCollection _attributecollection= GetAttributes(_node.FirstChild);
                        string _sname = _attributecollection.GetNamedItem("Name").Value;
-                        Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value),
-                            float.Parse(_attributecollection.GetNamedItem("y").Value),
-                            float.Parse(_attributecollection.GetNamedItem("z").Value));
-                        Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value),
-                            float.Parse(_attributecollection.GetNamedItem("Yrot").Value),
-                            float.Parse(_attributecollection.GetNamedItem("Zrot").Value));
+                        Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value, CultureInfo.InvariantCulture),
+                            float.Parse(_attributecollection.GetNamedItem("y").Value, CultureInfo.InvariantCulture),
+                            float.Parse(_attributecollection.GetNamedItem("z").Value, CultureInfo.InvariantCulture));
+                        Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value, CultureInfo.InvariantCulture),
+                            float.Parse(_attributecollection.GetNamedItem("Yrot").Value, CultureInfo.InvariantCulture),
+                            float.Parse(_attributecollection.GetNamedItem("Zrot").Value, CultureInfo.InvariantCulture));
                         _node = _node.FirstChild;
                         goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
                     }
@@ -40,12 +41,12 @@ public class XMLEditor : MonoBehaviour {
                         {
                             XmlAttributeCollection _attributecollection = GetAttributes(_node.NextSibling);
                             string _sname = _attributecollection.GetNamedItem("Name").Value;
-                            Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value),
-                                float.Parse(_attributecollection.GetNamedItem("y").Value),
-                                float.Parse(_attributecollection.GetNamedItem("z").Value));
-                            Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value),
-                                float.Parse(_attributecollection.GetNamedItem("Yrot").Value),
-                                float.Parse(_attributecollection.GetNamedItem("Zrot").Value));
+                            Vector3 _Position = new Vector3(float.Parse(_attributecollection.GetNamedItem("x").Value, CultureInfo.InvariantCulture),
+                                float.Parse(_attributecollection.GetNamedItem("y").Value, CultureInfo.InvariantCulture),
+                                float.Parse(_attributecollection.GetNamedItem("z").Value, CultureInfo.InvariantCulture));
+                            Vector3 _Rotation = new Vector3(float.Parse(_attributecollection.GetNamedItem("Xrot").Value, CultureInfo.InvariantCulture),
+                                float.Parse(_attributecollection.GetNamedItem("Yrot").Value, CultureInfo.InvariantCulture),
+                                float.Parse(_attributecollection.GetNamedItem("Zrot").Value, CultureInfo.InvariantCulture));
                             _node = _node.NextSibling;
                             goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
                         }

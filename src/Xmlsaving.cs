@@ -1,5 +1,6 @@
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Editor helper that records the children of _goPath into an XML file under the data folder.
@@ -40,14 +41,14 @@ public class Xmlsaving : MonoBehaviour
                 flower.SetAttribute("Name", trChild.name);
                 Vector3 pos = trChild.position;
                 Vector3 rot = trChild.eulerAngles;
-                // Floats use the current culture's format, so the decimal separator depends on the
-                // device locale.
-                flower.SetAttribute("x", pos.x.ToString());
-                flower.SetAttribute("Xrot", rot.x.ToString());
-                flower.SetAttribute("y", pos.y.ToString());
-                flower.SetAttribute("Yrot", rot.y.ToString());
-                flower.SetAttribute("z", pos.z.ToString());
-                flower.SetAttribute("Zrot", rot.z.ToString());
+                // Floats are written with a dot whatever the device locale, as the level reader
+                // expects.
+                flower.SetAttribute("x", pos.x.ToString(CultureInfo.InvariantCulture));
+                flower.SetAttribute("Xrot", rot.x.ToString(CultureInfo.InvariantCulture));
+                flower.SetAttribute("y", pos.y.ToString(CultureInfo.InvariantCulture));
+                flower.SetAttribute("Yrot", rot.y.ToString(CultureInfo.InvariantCulture));
+                flower.SetAttribute("z", pos.z.ToString(CultureInfo.InvariantCulture));
+                flower.SetAttribute("Zrot", rot.z.ToString(CultureInfo.InvariantCulture));
             }
           
           

@@ -51,9 +51,8 @@ public class test : MonoBehaviour {
 
 	void GunAction()
 	{
-		// Sets a world position 10 units along the object's own left, not an offset from the
-		// camera.
-		this.transform.position = -this.transform.right *10;
+		// Jumps 10 units to the object's own left of the camera.
+		this.transform.position = goFollow.transform.position - this.transform.right *10;
 
 	}
 

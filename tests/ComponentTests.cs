@@ -62,7 +62,7 @@ public class ComponentTests
         Tap(400, 50);
         Assert.False(File.Exists(file));
         File.WriteAllText(file, "<Settings><Path><Element Name=\"Old\" /></Path></Settings>");
-        Tap(400, 50);
+        InCommaLocale(() => Tap(400, 50));
         Tap(100, 400);
         var first = System.Xml.Linq.XDocument.Load(file).Root.Elements("Path").ToArray();
         Assert.Equal(2, first.Length);
@@ -140,9 +140,9 @@ public class ComponentTests
         Assert.Equal(25, board.transform.childCount);
         var radii = board.transform.Cast<Transform>().Select(t => (float)Math.Round(Vector3.Distance(t.position, board.transform.position), 2)).Distinct();
         Assert.Equal(new[] { 15f, 10f, 5f }, radii);
-        Assert.Equal(40f / 60, circles[0].transform.eulerAngles.x, 0.01f);
-        Assert.Equal(360f - 35f / 60, circles[1].transform.eulerAngles.x, 0.01f);
-        Assert.Equal(25f / 60, circles[2].transform.eulerAngles.x, 0.01f);
+        Assert.Equal(40f, circles[0].transform.eulerAngles.x, 0.1f);
+        Assert.Equal(360f - 35f, circles[1].transform.eulerAngles.x, 0.1f);
+        Assert.Equal(25f, circles[2].transform.eulerAngles.x, 0.1f);
         Assert.Equal(120f, gun.transform.eulerAngles.y, 0.1f);
         Assert.Equal(Vector3.zero, spark.transform.eulerAngles);
         Tap(640, 360);
@@ -191,7 +191,7 @@ public class ComponentTests
         Assert.Equal(90f, follower.transform.eulerAngles.y, 0.5f);
         pointer.mbOnTouchGun = true;
         Frames(1);
-        Assert.True(Vector3.Distance(new Vector3(0, 0, 10), follower.transform.position) < 0.1f);
+        Assert.True(Vector3.Distance(camera.transform.position + new Vector3(0, 0, 10), follower.transform.position) < 0.1f);
     }
 
     [Fact]

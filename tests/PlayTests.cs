@@ -25,9 +25,10 @@ public class PlayTests
         {
             Click("Level" + level);
             if (level == 3) PlayerPrefs.SetInt("GunNO", 3); else Click("GUN2");
-            Click("Play");
+            InCommaLocale(() => Click("Play"));
             Frames(40);
             var (pose, yaw, tag, count) = expected[level - 1];
+            Assert.All(Tagged(tag), g => Assert.True(Vector3.Distance(pose, g.transform.position) < 50f, $"{g.name} at {g.transform.position}"));
             Assert.Equal(level == 3 ? "REVOLVER" : "M-80", GameObject.Find("FloatingPOint(Clone)").transform.GetChild(0).name.Replace("(Clone)", ""));
             Assert.NotNull(GameObject.Find("Main Camera/Pointer(Clone)"));
             Assert.True(Vector3.Distance(pose, Camera.main.transform.position) < 1.01f);
@@ -68,9 +69,21 @@ public class PlayTests
         FireAt(Bottle);
         Assert.Equal((200, 66, 20), (gun.miScore, gun.iAccuracy, gun.iMoney));
 
+        Frames(15);
+        Touch(1000, 200, TouchPhase.Began);
+        for (int i = 0; i < 5; i++) Touch(1000, 500, TouchPhase.Moved);
+        Touch(1000, 500, TouchPhase.Ended);
+        Assert.Equal(16, gun.ibulletCount);
+        int score = gun.miScore;
+        Frames(15);
+        AimAt(Bottle.transform.position);
+        Engine.Mouse(1000, 200, true);
+        Frames(1);
+        Assert.Equal((15, score + 100), (gun.ibulletCount, gun.miScore));
+
         gun.ibulletCount = 0;
         FireAt(Bottle);
-        Assert.Equal((0, 200, 1), (gun.ibulletCount, gun.miScore, Shots("Empty")));
+        Assert.Equal((0, score + 100, 1), (gun.ibulletCount, gun.miScore, Shots("Empty")));
         Assert.Equal("GunAnim", Gun.mgoGun.GetComponent<UnityEngine.Animation>().played.Last());
         Assert.Empty(Engine.Errors);
     }
@@ -160,6 +173,12 @@ public class PlayTests
         Touch(205, 300, TouchPhase.Ended);
         Frames(10);
         Assert.True(Spread() < 0.11f);
+        Touch(300, 300, TouchPhase.Began);
+        Touch(350, 300, TouchPhase.Moved);
+        Touch(350, 650, TouchPhase.Ended);
+        float turned = cam.eulerAngles.y;
+        Frames(60);
+        Assert.Equal(turned, cam.eulerAngles.y, 0.01f);
 
         Click("Pause");
         Click("Settings");
@@ -174,7 +193,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void PitchStaysWithinThirtyDegreesWhateverTheDrag()
+    public void PitchStaysWithinThirtyDegreesWhateverTheDragAndALeftDragTurnsLeftPastYawZero()
     {
         ToMenu();
         Play(1);
@@ -190,6 +209,11 @@ public class PlayTests
             }
             Touch(300, to, TouchPhase.Ended);
         }
+        cam.eulerAngles = new Vector3(0, 10, 0);
+        Touch(600, 300, TouchPhase.Began);
+        for (int i = 0; i < 20; i++) Touch(300, 300, TouchPhase.Moved);
+        Assert.InRange(cam.eulerAngles.y, 330f, 355f);
+        Assert.True(cam.eulerAngles.x < 3f || cam.eulerAngles.x > 357f, $"pitch {cam.eulerAngles.x}");
     }
 
     [Fact]

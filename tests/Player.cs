@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AndroidSide;
@@ -90,6 +92,17 @@ static class Player
         Frames(15);
         AimAt(target.transform.position + offset);
         Tap(1000, 200);
+    }
+
+    /// <summary>Runs the steps in a locale that writes decimals with a comma, as many phones do.</summary>
+    public static void InCommaLocale(Action steps)
+    {
+        var before = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try { steps(); } finally { CultureInfo.CurrentCulture = before; }
     }
 
     public static string Shown => Program.CurrentScreen()?.name.Replace("(Clone)", "");

@@ -67,6 +67,8 @@ namespace UnityEngine
 
         /// <summary>Input for the next frame: one touch, which also moves and presses the mouse as on a phone.</summary>
         public static void Touch(float x, float y, TouchPhase phase) => Input.SetTouch(new Vector2(x, y), phase);
+        /// <summary>Input for the next frame without a touch: the mouse at (x, y), its button 0 pressed or released.</summary>
+        public static void Mouse(float x, float y, bool press) => Input.SetMouse(new Vector2(x, y), press);
         public static void PressKey(KeyCode key) => Input.PressKey(key);
         public static void SetGyro(float x, float y) => Input.gyro.rotationRate = new Vector3(x, y, 0);
 

@@ -44,6 +44,12 @@ namespace UnityEngine
             down = phase == TouchPhase.Began;
             up = phase == TouchPhase.Ended || phase == TouchPhase.Canceled;
         }
+        internal static void SetMouse(Vector2 position, bool press)
+        {
+            mouse = position;
+            down = press;
+            up = !press;
+        }
         internal static void PressKey(KeyCode key) => keys.Add(key);
 
         internal static void EndFrame()
