@@ -9,8 +9,8 @@ public class AdjustSizeandPosition : MonoBehaviour
 	Vector3 mvScale;
 	Vector3 mvPosition;
 
-	float mvDefaultRatio;
-	float mvCurrentScreenRatio;
+	float mfDefaultRatio;
+	float mfCurrentScreenRatio;
 
 	Vector3 mvObjPos;
 	Vector3 mvObjScale;
@@ -21,10 +21,10 @@ public class AdjustSizeandPosition : MonoBehaviour
 	void Start () 
 	{
 		// The reference aspect is 4:3; a 16:9 screen (1.778) gives a factor of about 1.33.
-		mvDefaultRatio 		= 1.3334f;
-		mvCurrentScreenRatio	= (float)Screen.width / (float)Screen.height;
+		mfDefaultRatio 		= 1.3334f;
+		mfCurrentScreenRatio	= (float)Screen.width / (float)Screen.height;
 		
-		mfResolutionFactor	= mvCurrentScreenRatio / mvDefaultRatio;
+		mfResolutionFactor	= mfCurrentScreenRatio / mfDefaultRatio;
 
 		mvObjPos		= this.gameObject.transform.position;
 		mvObjScale		= this.gameObject.transform.localScale;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class BuyScreen : MonoBehaviour {
 
 	private int miCoin;
-    private int iCh;
+    private int iPackNo;
 	public GameObject _goCointext;
     public GameObject _goRemoveAds;
 	
@@ -26,7 +26,7 @@ public class BuyScreen : MonoBehaviour {
         if (sGameObjectname == "1_Doller")
         {
            
-            iCh = 1;
+            iPackNo = 1;
             miCoin = 1000;
             CoinCollection();
           
@@ -34,21 +34,21 @@ public class BuyScreen : MonoBehaviour {
         }
         if(sGameObjectname == "2_Doller")
         {
-            iCh = 2;
+            iPackNo = 2;
             miCoin = 2500;
             CoinCollection();
            
         }
         if (sGameObjectname == "3_Doller")
         {
-            iCh = 3;
+            iPackNo = 3;
             miCoin = 4000;
             CoinCollection();
            
         }
         if (sGameObjectname == "4_Doller")
         {
-            iCh = 4;
+            iPackNo = 4;
             miCoin = 6000;
             CoinCollection();
            
@@ -56,7 +56,7 @@ public class BuyScreen : MonoBehaviour {
         if (sGameObjectname == "5_Doller")
         {
            
-            iCh = 5;
+            iPackNo = 5;
             miCoin = 8000;
             
             CoinCollection();
@@ -93,7 +93,7 @@ public class BuyScreen : MonoBehaviour {
     }
     void CoinCollection()
     {
-        UnityInteractor.Send(eInteractionType.eIN_APP_PURCHASE, string.Empty + (iCh+1), null, OnCallBack);
+        UnityInteractor.Send(eInteractionType.eIN_APP_PURCHASE, string.Empty + (iPackNo+1), null, OnCallBack);
     }
     void OnCallBack(string str)
     {

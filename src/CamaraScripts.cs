@@ -30,7 +30,7 @@ public class CamaraScripts : MonoBehaviour {
 	private Vector2 mvCurrentMousePos;
 
 	//target rotation speed var 
-	private float miGunSensitivity; // increase speed of gun sensitivity
+	private float mfGunSensitivity; // increase speed of gun sensitivity
 
 	//gyroscope variable
 
@@ -52,7 +52,7 @@ public class CamaraScripts : MonoBehaviour {
 
 		// Default aim speed, replaced in SetCamaraposition when GunNO is 1, 2 or 3. Any other
 		// value keeps these defaults.
-		miGunSensitivity = 5f;
+		mfGunSensitivity = 5f;
 
 		mfDistX = 0;
 
@@ -107,12 +107,12 @@ public class CamaraScripts : MonoBehaviour {
 					{
 						// Blends the rotations, so a turn across 0/360 degrees takes the short way.
 						// Because of the clamps above, x stays within 330..360 or 0..30.
-						this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(mvTargetRotation), Time.deltaTime *miGunSensitivity);
+						this.transform.rotation = Quaternion.Slerp(this.transform.rotation, Quaternion.Euler(mvTargetRotation), Time.deltaTime *mfGunSensitivity);
 					}
 				}
 				else 
 				{
-					//randdonm function
+					//random function
 
 					this.gameObject.GetComponent<random>().RandomFunction();
 				}
@@ -122,7 +122,7 @@ public class CamaraScripts : MonoBehaviour {
 			}
 			else 
 			{  // gyro scope
-			  GyroScopeSeutp();   
+			  GyroScopeSetup();   
 			}
 
 		}
@@ -190,7 +190,7 @@ public class CamaraScripts : MonoBehaviour {
 	/// <summary>
 	/// Rotation rate below 0.1 on an axis is ignored so sensor noise does not drift the view.
 	/// </summary>
-	void GyroScopeSeutp()
+	void GyroScopeSetup()
 	{
 		
         Xaxis = Input.gyro.rotationRate.x;
@@ -230,19 +230,19 @@ public class CamaraScripts : MonoBehaviour {
 		if(PlayerPrefs.GetInt("GunNO") == 1)
 		{
 			// A higher gun number gives slower touch aim and faster gyro aim.
-			miGunSensitivity = 3f;
+			mfGunSensitivity = 3f;
 			GyroSensitivity = 30f;
 		}
 
 		else if(PlayerPrefs.GetInt("GunNO") == 2)
 		{
-			miGunSensitivity = 2.5f ;
+			mfGunSensitivity = 2.5f ;
 			GyroSensitivity = 35f;
 		}
 		
 		else if(PlayerPrefs.GetInt("GunNO") == 3)
 		{
-			miGunSensitivity = 2f;
+			mfGunSensitivity = 2f;
 			GyroSensitivity = 40f;
 		}
 
@@ -398,7 +398,7 @@ public class CamaraScripts : MonoBehaviour {
 						
 					}
 					
-					//toutch phase started
+					//touch moved or held
 					
 					else if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
 					{

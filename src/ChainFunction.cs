@@ -7,13 +7,13 @@ public class ChainFunction : MonoBehaviour {
 
 	// Use this for initialization
 
-	float mfZpos ;
+	float mfXpos ;
 
 	float  ratio ;
 
 	void Start () 
 	{
-		mfZpos = 3.6f;
+		mfXpos = 3.6f;
 		// The ratio is fixed to the first frame's delta, so the easing per tick depends on that
 		// frame's length.
 		ratio = Time.deltaTime ;
@@ -32,7 +32,7 @@ public class ChainFunction : MonoBehaviour {
 
 	void Moving()
 	{
-		float step = Mathf.Lerp(transform.position.x, mfZpos, ratio);
+		float step = Mathf.Lerp(transform.position.x, mfXpos, ratio);
 	
 		transform.position = new Vector3(step,transform.position.y,transform.position.z);
 		
@@ -44,13 +44,13 @@ public class ChainFunction : MonoBehaviour {
 
 		if(this.transform.position.x >2.5f)
 		{
-			// mfZpos is actually an x target. Passing 2.5 turns it toward -3, and passing -2 turns
+			// Passing 2.5 turns the x target toward -3, and passing -2 turns
 			// it back toward 3.
-			mfZpos = -3.0f;
+			mfXpos = -3.0f;
 		}
 		if(this.transform.position.x <-2f)
 		{
-			mfZpos = 3f;
+			mfXpos = 3f;
 		}
 
 	}

@@ -23,7 +23,7 @@ public class CircularPath : MonoBehaviour {
 	{
 		mtrsCenter = obj.transform;
 		
-		v= transform.position - mtrsCenter.position;
+		mvOffset = transform.position - mtrsCenter.position;
 		
 		// Negated, so a positive speed turns the opposite way about Vector3.left.
 		degreesPerSecond = -fRotationSpeed;
@@ -31,17 +31,17 @@ public class CircularPath : MonoBehaviour {
 		this.transform.eulerAngles = new Vector3(0,90,0);
 	}
 	
-	Vector3 v;
+	Vector3 mvOffset;
 	
 	// Update is called once per frame
 	void Update () 
 	{
 		if(mtrsCenter != null)
 		{
-			v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.left)* v;
+			mvOffset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.left)* mvOffset;
 			
 		
-			transform.position = mtrsCenter.position + v;
+			transform.position = mtrsCenter.position + mvOffset;
 		}
 	}
 }

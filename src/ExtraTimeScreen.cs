@@ -5,16 +5,16 @@ public class ExtraTimeScreen : MonoBehaviour {
 	public GameObject _GoText;
 	public GameObject _goMoney;
 	int miAmount;
-	int miToatlCoin;
-    float iScore;
+	int miTotalCoin;
+    float fScore;
 	// Use this for initialization
 	void Start () {
         GetComponent<Canvas>().worldCamera = GameObject.Find("HUDcamara").GetComponent<Camera>();
         miAmount = PlayerPrefs.GetInt("AmountTime") * 1000;
-		miToatlCoin = PlayerPrefs.GetInt ("Coin");
+		miTotalCoin = PlayerPrefs.GetInt ("Coin");
 		CoinDisplay ();
 		DisplayTimeExtra ();
-        iScore = Camera.main.GetComponentInChildren<PlayerGun>().miScore;
+        fScore = Camera.main.GetComponentInChildren<PlayerGun>().miScore;
         UnityInteractor.Send(eInteractionType.eHIDE_BANNER_AD, null, null, null);
         UnityInteractor.Send(eInteractionType.eSHOW_FULL_SCREEN_AD, null, null, null);
 	}
@@ -24,9 +24,9 @@ public class ExtraTimeScreen : MonoBehaviour {
 		
 		if( sGameObjectname == "Yes" )
 		{
-			if (miAmount <= miToatlCoin) {
+			if (miAmount <= miTotalCoin) {
 				PlayerPrefs.SetInt ("AmountTime", PlayerPrefs.GetInt ("AmountTime") + 1);
-				PlayerPrefs.SetInt ("Coin", (miToatlCoin - miAmount));
+				PlayerPrefs.SetInt ("Coin", (miTotalCoin - miAmount));
 				CoinDisplay ();
 				Camera.main.GetComponent<CamaraScripts> ().OnMouseButtonClick (false);
 				Camera.main.GetComponentInChildren<PlayerGun> ().mfGameOverTimer = 20f;
@@ -42,12 +42,12 @@ public class ExtraTimeScreen : MonoBehaviour {
 		if( sGameObjectname == "No")
 		{
 			UIHandler.ShowScreen("GameOverScreen");
-            UnityInteractor.Send(eInteractionType.eSUBMIT_SCORE, string.Empty + PlayerPrefs.GetInt("Level"), string.Empty + iScore, null);
+            UnityInteractor.Send(eInteractionType.eSUBMIT_SCORE, string.Empty + PlayerPrefs.GetInt("Level"), string.Empty + fScore, null);
 
 
-            if (iScore > PlayerPrefs.GetFloat("HighScore" + PlayerPrefs.GetInt("Level")))
+            if (fScore > PlayerPrefs.GetFloat("HighScore" + PlayerPrefs.GetInt("Level")))
             {
-                PlayerPrefs.SetFloat("HighScore" + PlayerPrefs.GetInt("Level"), iScore);
+                PlayerPrefs.SetFloat("HighScore" + PlayerPrefs.GetInt("Level"), fScore);
             }
 		}
 		
@@ -71,12 +71,12 @@ public class ExtraTimeScreen : MonoBehaviour {
 		{
 
             UIHandler.ShowScreen("GameOverScreen");
-            UnityInteractor.Send(eInteractionType.eSUBMIT_SCORE, string.Empty + PlayerPrefs.GetInt("Level"), string.Empty + iScore, null);
+            UnityInteractor.Send(eInteractionType.eSUBMIT_SCORE, string.Empty + PlayerPrefs.GetInt("Level"), string.Empty + fScore, null);
 
 
-            if (iScore > PlayerPrefs.GetFloat("HighScore" + PlayerPrefs.GetInt("Level")))
+            if (fScore > PlayerPrefs.GetFloat("HighScore" + PlayerPrefs.GetInt("Level")))
             {
-                PlayerPrefs.SetFloat("HighScore" + PlayerPrefs.GetInt("Level"), iScore);
+                PlayerPrefs.SetFloat("HighScore" + PlayerPrefs.GetInt("Level"), fScore);
             }
 		}
 	}

@@ -48,7 +48,7 @@ public class GameplayHandler : MonoBehaviour {
 
         LoadContainer();
 
-        LoadPLayer();
+        LoadPlayer();
         
 		LoadLevelManager();
 
@@ -58,7 +58,7 @@ public class GameplayHandler : MonoBehaviour {
 
 	}
 
-	void LoadPLayer()
+	void LoadPlayer()
 	{
 		mgoPlayer = Instantiate(_goPlayer) as GameObject;
 

@@ -18,26 +18,26 @@ public class GenarateCircleShape : MonoBehaviour {
 	void Update () 
 	{
 	
-		RayCAstoption();
+		RayCastOption();
 	}
 
 	/// <summary>
 	/// Places the boards evenly on a circle in the y-z plane around this object. Each one faces the
 	/// centre and orbits it.
 	/// </summary>
-	public void CreateCircularForm(float fRadius, int iTotalNoofObjects, float fRotaionSpeed)
+	public void CreateCircularForm(float fRadius, int iTotalNoofObjects, float fRotationSpeed)
 	{
 		Vector3 p = transform.position;
 
 		for(int x=0; x < iTotalNoofObjects;x ++)
 		{
 			
-			Vector3 pos = RandomCircle( p, fRadius,x,iTotalNoofObjects);
+			Vector3 pos = PointOnCircle( p, fRadius,x,iTotalNoofObjects);
 
 			Quaternion rot =  Quaternion.FromToRotation (Vector3.forward, p-pos);
 			GameObject segment = Instantiate(_goTargetBoard, pos, rot) as GameObject;
 			
-			segment.GetComponent<CircularPath>().InitializeObject(this.gameObject,fRotaionSpeed);
+			segment.GetComponent<CircularPath>().InitializeObject(this.gameObject,fRotationSpeed);
 
 			segment.transform.parent = this.transform;
 
@@ -47,7 +47,7 @@ public class GenarateCircleShape : MonoBehaviour {
 	}
 
 	
-	 Vector3 RandomCircle ( Vector3 center,  float radius,int iObjNo ,int iTotalNoofObjects)
+	 Vector3 PointOnCircle ( Vector3 center,  float radius,int iObjNo ,int iTotalNoofObjects)
 	{
 
 		// Even steps: with 7 objects the step is 360/7 = 51.43 degrees.
@@ -71,7 +71,7 @@ public class GenarateCircleShape : MonoBehaviour {
 
 
 
-	void RayCAstoption()
+	void RayCastOption()
 	{
 
 		RaycastHit hit ;

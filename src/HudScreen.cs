@@ -14,7 +14,7 @@ public class HudScreen : MonoBehaviour
     public GameObject _goTrigger;
     GameObject mgoTrigger;
     public bool mbReloadBtn;
-    GameObject _goPlayer;
+    GameObject mgoPlayer;
     // Use this for initialization
     void Start()
     {
@@ -28,7 +28,7 @@ public class HudScreen : MonoBehaviour
     {
         // Stays null until the pointer exists. LateUpdate skips the ammo display and reload sign
         // until then.
-        _goPlayer = GameObject.Find("Main Camera/Pointer(Clone)");
+        mgoPlayer = GameObject.Find("Main Camera/Pointer(Clone)");
         // The trigger instance is handed to the gun and destroyed together with this HUD in
         // OnDestroy.
         mgoTrigger = Instantiate(_goTrigger);
@@ -49,7 +49,7 @@ public class HudScreen : MonoBehaviour
     void LateUpdate()
     {
         DisplayScoring();
-        if(_goPlayer != null)
+        if(mgoPlayer != null)
         {
             DisplayBullet();
             ReloadSign();
@@ -69,13 +69,13 @@ public class HudScreen : MonoBehaviour
 
     void DisplayBullet()
     {
-            int iBulletNo = _goPlayer.GetComponent<PlayerGun>().ibulletCount;
+            int iBulletNo = mgoPlayer.GetComponent<PlayerGun>().ibulletCount;
             _goBulletNo.GetComponent<Text>().text = iBulletNo.ToString();
     }
     void ReloadSign()
     {
         // The reload sign shows only at exactly zero bullets.
-        if (_goPlayer.GetComponent<PlayerGun>().ibulletCount == 0)
+        if (mgoPlayer.GetComponent<PlayerGun>().ibulletCount == 0)
         {
             _Reload.GetComponent<SpriteRenderer>().enabled = true;
         }

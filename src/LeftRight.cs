@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LeftRight : MonoBehaviour
 {
-    float mfZpos;
+    float mfXpos;
     float ratio;
     float mfSpeed;
     bool Dir;
@@ -14,7 +14,7 @@ public class LeftRight : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        mfZpos = 15;
+        mfXpos = 15;
         // The eased step is fixed to the first frame's deltaTime and applied every 0.03 s. For
         // example, at 60 fps each step covers about 1/60 of the remaining distance.
         ratio = Time.deltaTime;
@@ -31,8 +31,8 @@ public class LeftRight : MonoBehaviour
     }
     void Moving()
     {
-        float temp = Mathf.Lerp(transform.localPosition.x, mfZpos, ratio);
-        transform.localPosition = new Vector3(temp, transform.localPosition.y, transform.localPosition.z);
+        float step = Mathf.Lerp(transform.localPosition.x, mfXpos, ratio);
+        transform.localPosition = new Vector3(step, transform.localPosition.y, transform.localPosition.z);
     }
     void posChange()
     {
@@ -40,11 +40,11 @@ public class LeftRight : MonoBehaviour
         // target.
         if (transform.localPosition.x > 13f)
         {
-            mfZpos = -15;
+            mfXpos = -15;
         }
         if (transform.localPosition.x < -13f)
         {
-            mfZpos = 15;
+            mfXpos = 15;
         }
     }
     void SuddenRotation()

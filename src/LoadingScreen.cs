@@ -4,7 +4,7 @@ public class LoadingScreen : MonoBehaviour {
 	
 	public GameObject _goLoadingProgress;
 
-	float fAlpha;
+	float fProgress;
 	int iValSet = 4;
 
 	AsyncOperation async;
@@ -45,8 +45,8 @@ public class LoadingScreen : MonoBehaviour {
 		{
 			// Async load progress stops at 0.9 while the scene waits to activate, so the bar
 			// rarely reaches full width.
-			fAlpha = async.progress;
-			_goLoadingProgress.GetComponent<LoadingProgressBar>()._fProgressValue = fAlpha;
+			fProgress = async.progress;
+			_goLoadingProgress.GetComponent<LoadingProgressBar>()._fProgressValue = fProgress;
 		}
 	}
 }

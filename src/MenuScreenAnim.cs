@@ -5,7 +5,7 @@ public class MenuscreenAnim: MonoBehaviour {
 	float newScaleY;
 	float newScaleX;
 	float newValY;
-	float newvalX;
+	float newValX;
 	float ratio;
 	bool mbChange;
 	bool mbStartAnim;
@@ -51,8 +51,8 @@ public class MenuscreenAnim: MonoBehaviour {
 	{
 		
 		newValY = Mathf.Lerp (this.transform.localScale.y, newScaleY, ratio);
-		newvalX = Mathf.Lerp (this.transform.localScale.x, newScaleX, ratio);
-		this.transform.localScale = new Vector3(newvalX,newValY,this.transform.localScale.z);
+		newValX = Mathf.Lerp (this.transform.localScale.x, newScaleX, ratio);
+		this.transform.localScale = new Vector3(newValX,newValY,this.transform.localScale.z);
 		
 	}
 

@@ -29,13 +29,13 @@ public class PlayerGun : MonoBehaviour
     public int iMoney;
     public float mfGameOverTimer;
     public int miScore;
-    int miTempBullet;
+    int miMagazineSize;
     public GameObject _goLevelManager;
     int miTotalCoin;
     public bool mbHit;
     public bool mbOnTouchGun;
-    bool MbWarn;
-    float fShootPos;
+    bool mbWarn;
+    float fHitDistance;
     int miCount ;
     int miLevel;
     int icoin;
@@ -57,7 +57,7 @@ public class PlayerGun : MonoBehaviour
         mbMouse = false;
         iAccuracy = 0;
         Camera.main.GetComponent<CamaraScripts>().mbpause = false;
-        MbWarn = false;
+        mbWarn = false;
         // Level selects the vertical offset added to the hit object's position when scoring;
         // levels outside 1 to 4 leave the previous centre in place.
         miLevel = PlayerPrefs.GetInt( "Level");
@@ -102,11 +102,11 @@ public class PlayerGun : MonoBehaviour
             mbShoot = false;
             // Sits after the firing calls, so this frame's ray starts from the aim point left by
             // the previous frame's camera pose.
-            SettingPOs();
+            SettingPos();
             Gameover();
             if (HudManager != null)
             {
-                RelaodBullet();
+                ReloadBullet();
             }
         }
     }
@@ -263,8 +263,8 @@ public class PlayerGun : MonoBehaviour
                                     vCenterOfobj.y += 5.5f;
                                 }
                                 
-                                fShootPos = Vector3.Distance(vHitSpot, vCenterOfobj);
-                                Debug.Log(vHitSpot + " " + vCenterOfobj + " " + fShootPos);
+                                fHitDistance = Vector3.Distance(vHitSpot, vCenterOfobj);
+                                Debug.Log(vHitSpot + " " + vCenterOfobj + " " + fHitDistance);
                                 Scoring();
                                 if (iMovetxt != 0)
                                 { 
@@ -316,7 +316,7 @@ public class PlayerGun : MonoBehaviour
     /// Places this object 2 units in front of the camera along its view; the firing ray is cast
     /// through this point.
     /// </summary>
-    void SettingPOs()
+    void SettingPos()
     {
         Quaternion Orientation = Camera.main.transform.rotation;
       
@@ -327,15 +327,15 @@ public class PlayerGun : MonoBehaviour
     /// An empty magazine blocks firing; pressing the HUD reload button refills to the gun's
     /// capacity only when at least one round is missing.
     /// </summary>
-    void RelaodBullet()
+    void ReloadBullet()
     {
         if (ibulletCount < 1)
         {
             mbReload = false;
         }
-        if (HudManager.GetComponent<ReloadingEffect>().bReloadButton == true && ibulletCount < miTempBullet)
+        if (HudManager.GetComponent<ReloadingEffect>().bReloadButton == true && ibulletCount < miMagazineSize)
         {
-            ibulletCount = miTempBullet;
+            ibulletCount = miMagazineSize;
             mbReload = true;
             HudManager.GetComponent<ReloadingEffect>().bReloadButton = false;
         }
@@ -349,18 +349,18 @@ public class PlayerGun : MonoBehaviour
         if (PlayerPrefs.GetInt("GunNO") == 1)
         {
             ibulletCount = 20;
-            miTempBullet = 20;
+            miMagazineSize = 20;
 
         }
         if (PlayerPrefs.GetInt("GunNO") == 2)
         {
             ibulletCount = 30;
-            miTempBullet = 30;
+            miMagazineSize = 30;
         }
         if (PlayerPrefs.GetInt("GunNO") == 3)
         {
             ibulletCount = 40;
-            miTempBullet = 40;
+            miMagazineSize = 40;
 
         }
     }
@@ -463,9 +463,9 @@ public class PlayerGun : MonoBehaviour
     void Scoring()
     {
         miTotalCoin = PlayerPrefs.GetInt("Coin");
-        if (fShootPos > 1.0f)
+        if (fHitDistance > 1.0f)
         {
-            iMovetxt = ((int)(100 / (fShootPos))) * PlayerPrefs.GetInt("GunNO");
+            iMovetxt = ((int)(100 / (fHitDistance))) * PlayerPrefs.GetInt("GunNO");
             miScore = miScore + iMovetxt;
         }
         else
@@ -498,13 +498,13 @@ public class PlayerGun : MonoBehaviour
             Camera.main.GetComponent<CamaraScripts>().OnMouseButtonClick(true);
             UIHandler.ShowScreen("ExtraTimeScreen");
         }
-        // Below 8 seconds the warning loop starts once; MbWarn resets when time is added back
+        // Below 8 seconds the warning loop starts once; mbWarn resets when time is added back
         // above 8, so it can start again.
         if (mfGameOverTimer < 8.0f)
         {
-            if (!MbWarn)
+            if (!mbWarn)
             {
-                MbWarn = true;
+                mbWarn = true;
                 if (!Camera.main.GetComponent<CamaraScripts>().mbpause)
                 {
                     StartCoroutine(Warning());
@@ -514,7 +514,7 @@ public class PlayerGun : MonoBehaviour
         }
         else
         {
-            MbWarn = false;
+            mbWarn = false;
         }
     }
 
@@ -615,7 +615,7 @@ public class PlayerGun : MonoBehaviour
                             vCenterOfobj.y += 5.5f;
                         }
                            
-                        fShootPos = Vector3.Distance(vHitSpot, vCenterOfobj);
+                        fHitDistance = Vector3.Distance(vHitSpot, vCenterOfobj);
                         Scoring();
                         if (iMovetxt != 0)
                         {
@@ -644,7 +644,7 @@ public class PlayerGun : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         if (mfGameOverTimer != 0.0f)
         {
-            if (MbWarn)
+            if (mbWarn)
             {
                 if (!Camera.main.GetComponent<CamaraScripts>().mbpause)
                 {

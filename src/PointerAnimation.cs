@@ -7,7 +7,7 @@ using UnityEngine;
 public class PointerAnimation : MonoBehaviour {
 
 	Vector2 vStartMouse;
-	Vector2 vEndMosue;
+	Vector2 vEndMouse;
 
 	public GameObject _goLeft, _goRight, _goTop, _goBottom;
 

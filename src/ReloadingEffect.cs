@@ -6,8 +6,8 @@ public class ReloadingEffect : MonoBehaviour {
 	public GameObject HUD_camara;
 	bool mbRotate;
 	bool mbMouseTouch;
-	Vector3 VmosuePos;
-	Vector3 VNormalpos;
+	Vector3 mvMousePos;
+	Vector3 mvNormalPos;
 	Vector3 mvInitialTouchPos;
 	public bool bReloadButton;
 	
@@ -16,7 +16,7 @@ public class ReloadingEffect : MonoBehaviour {
 	{
 		mbRotate = false;
 		mbMouseTouch = false;
-		VNormalpos = transform.position;
+		mvNormalPos = transform.position;
 		bReloadButton = false;
 		HUD_camara = GameObject.Find ("HUDcamara");
 	}
@@ -45,7 +45,7 @@ public class ReloadingEffect : MonoBehaviour {
         {
             if (mbMouseTouch)
             {
-                iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+                iTween.MoveTo(transform.gameObject, iTween.Hash("x", mvNormalPos.x, "y", mvNormalPos.y, "z", mvNormalPos.z, "time", 0.05f));
             }
             mbRotate = false;
             ButtonRotation();
@@ -79,26 +79,26 @@ public class ReloadingEffect : MonoBehaviour {
          
 		if(mbMouseTouch)
 		{
-             VmosuePos = HUD_camara.GetComponent<Camera>().ScreenToWorldPoint(posVal);
-			VmosuePos = VmosuePos-mvInitialTouchPos;
-			VmosuePos.z = 0;
+             mvMousePos = HUD_camara.GetComponent<Camera>().ScreenToWorldPoint(posVal);
+			mvMousePos = mvMousePos-mvInitialTouchPos;
+			mvMousePos.z = 0;
 			
-			Vector3 Valrue = transform.position;
-		    VNormalpos.x =  Valrue.x;
-			Valrue.y = 2.86f + VmosuePos.y;
-			if(Valrue.y > 2.86f)
+			Vector3 vButtonPos = transform.position;
+		    mvNormalPos.x =  vButtonPos.x;
+			vButtonPos.y = 2.86f + mvMousePos.y;
+			if(vButtonPos.y > 2.86f)
 			{
-				Valrue.y = 2.86f;	
+				vButtonPos.y = 2.86f;	
 			}
-			if(Valrue.y < 2f)
+			if(vButtonPos.y < 2f)
 			{
 				bReloadButton = true;
-				Valrue.y = 2f;	
+				vButtonPos.y = 2f;	
 				mbMouseTouch = false;
-                iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+                iTween.MoveTo(transform.gameObject, iTween.Hash("x", mvNormalPos.x, "y", mvNormalPos.y, "z", mvNormalPos.z, "time", 0.05f));
 				Soundhandler.Instance.PLayReloadGun();
 			}
-			transform.position  = Valrue;
+			transform.position  = vButtonPos;
 		}
 		
 	}
@@ -132,7 +132,7 @@ public class ReloadingEffect : MonoBehaviour {
 					{
 						if(mbMouseTouch)
 						{
-                            iTween.MoveTo(transform.gameObject, iTween.Hash("x", VNormalpos.x, "y", VNormalpos.y, "z", VNormalpos.z, "time", 0.05f));
+                            iTween.MoveTo(transform.gameObject, iTween.Hash("x", mvNormalPos.x, "y", mvNormalPos.y, "z", mvNormalPos.z, "time", 0.05f));
 						}
 						mbRotate = false;
 						ButtonRotation();

@@ -39,18 +39,18 @@ public class SwipeGunSelection : MonoBehaviour {
 		transform.eulerAngles = vTemp;
 	}
 
-	void CreateSelectionItem(int iItemNo, float iAngle) {
+	void CreateSelectionItem(int iItemNo, float fPlaceAngle) {
 
 		Vector3 vPos = transform.position;
-		vPos.x += _fRadius * Mathf.Cos(iAngle * Mathf.Deg2Rad);
-		vPos.z += _fRadius * Mathf.Sin(iAngle * Mathf.Deg2Rad);
+		vPos.x += _fRadius * Mathf.Cos(fPlaceAngle * Mathf.Deg2Rad);
+		vPos.z += _fRadius * Mathf.Sin(fPlaceAngle * Mathf.Deg2Rad);
 
 		GameObject goSelectionItem = Instantiate(_goSelectionItemList[iItemNo], vPos, _goSelectionItemList[iItemNo].transform.rotation) as GameObject;
 
 		Vector3 vTemp = _goSelectionItemList[iItemNo].transform.eulerAngles;
-		// Turns each copy to face outward; e.g. iAngle -90 with no offset gives 450, wrapped once
+		// Turns each copy to face outward; e.g. fPlaceAngle -90 with no offset gives 450, wrapped once
 		// to 90.
-		float fAngle = 360.0f - iAngle + _fInitialObjRot;
+		float fAngle = 360.0f - fPlaceAngle + _fInitialObjRot;
 		if(fAngle >= 360.0f){
 			fAngle -= 360.0f;
 		}

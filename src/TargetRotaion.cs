@@ -42,15 +42,15 @@ public class TargetRotaion : MonoBehaviour {
 		//this is to show dilemma
 		
 		
-		Quaternion temp = Quaternion.Euler(transform.eulerAngles.x ,0, 0);
+		Quaternion rotation = Quaternion.Euler(transform.eulerAngles.x ,0, 0);
 		
 		if (!Dir)
 		{
 			
-			temp= Quaternion.Euler(0, 270, 0);
+			rotation= Quaternion.Euler(0, 270, 0);
 			
 			
-			transform.rotation =  Quaternion.Slerp(transform.rotation,temp,Time.deltaTime * mfSpeed);
+			transform.rotation =  Quaternion.Slerp(transform.rotation,rotation,Time.deltaTime * mfSpeed);
 			
             // This timer count is never read, so nothing follows from it while standing.
             if(transform.eulerAngles.x <1)
@@ -72,9 +72,9 @@ public class TargetRotaion : MonoBehaviour {
 		
 		if(Dir)
 		{
-			temp= Quaternion.Euler(90, 270, 0);
+			rotation= Quaternion.Euler(90, 270, 0);
 			
-			transform.rotation =  Quaternion.Slerp(transform.rotation,temp,Time.deltaTime * mfSpeed);
+			transform.rotation =  Quaternion.Slerp(transform.rotation,rotation,Time.deltaTime * mfSpeed);
 			
 			if(transform.eulerAngles.x >89)
 			{

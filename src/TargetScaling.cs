@@ -7,9 +7,9 @@ using UnityEngine;
 public class TargetScaling : MonoBehaviour {
     float newScale;
     float newScaleX;
-    Vector2 mvMosueCurrentpos;
-    Vector2 mvMosuePrepos;
-    bool mbMosue;
+    Vector2 mvMouseCurrentPos;
+    Vector2 mvMousePrevPos;
+    bool mbMouse;
     float Xaxis;
     float Yaxis;
     public GameObject _goLeft;
@@ -31,7 +31,7 @@ public class TargetScaling : MonoBehaviour {
             Scaling();
             if (Camera.main.GetComponent<CamaraScripts>().mbbyroScope)
             {
-                GyroScopeSeutp();
+                GyroScopeSetup();
             }
             else
             {
@@ -44,30 +44,30 @@ public class TargetScaling : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0))
         {
-            mbMosue = true;
-            mvMosuePrepos = Input.mousePosition;
+            mbMouse = true;
+            mvMousePrevPos = Input.mousePosition;
         }
-        if (mbMosue)
+        if (mbMouse)
         {
-            mvMosueCurrentpos = Input.mousePosition;
-            float vDistance = mvMosueCurrentpos.x - mvMosuePrepos.x;
-            if (vDistance != 0)
+            mvMouseCurrentPos = Input.mousePosition;
+            float fDistance = mvMouseCurrentPos.x - mvMousePrevPos.x;
+            if (fDistance != 0)
             {
                 newScale =0.5f;
                 newScaleX = 0.5f;
              }
-            if (vDistance == 0)
+            if (fDistance == 0)
             {
                 newScale = 0.3f;
                 newScaleX = 0.3f;
             }
-            mvMosuePrepos = mvMosueCurrentpos;
+            mvMousePrevPos = mvMouseCurrentPos;
         }
         if (Input.GetMouseButtonUp(0))
         {
-            mbMosue = false;
+            mbMouse = false;
          
-            mvMosuePrepos = Input.mousePosition;
+            mvMousePrevPos = Input.mousePosition;
             newScale = 0.3f;
             newScaleX = 0.3f;
         }
@@ -126,37 +126,37 @@ public class TargetScaling : MonoBehaviour {
         {
             if (myTouches[i].phase == TouchPhase.Began)
             {
-                mvMosuePrepos = myTouches[i].position;
+                mvMousePrevPos = myTouches[i].position;
 
             }
             else if (myTouches[i].phase == TouchPhase.Moved)
             {
                 // The current position comes from Input.mousePosition rather than from the touch
                 // itself.
-                mvMosueCurrentpos = Input.mousePosition;
-                float vDistance = mvMosueCurrentpos.x - mvMosuePrepos.x;
-                if (vDistance != 0)
+                mvMouseCurrentPos = Input.mousePosition;
+                float fDistance = mvMouseCurrentPos.x - mvMousePrevPos.x;
+                if (fDistance != 0)
                 {
                     newScale = 0.5f;
                     newScaleX = 0.5f;
                 }
-                if (vDistance == 0)
+                if (fDistance == 0)
                 {
                     newScale = 0.3f;
                     newScaleX = 0.3f;
                 }
-                mvMosuePrepos = mvMosueCurrentpos;
+                mvMousePrevPos = mvMouseCurrentPos;
             }
             else if (myTouches[i].phase == TouchPhase.Ended ||myTouches[i].phase==TouchPhase.Stationary)
             {
-                mvMosuePrepos = Input.mousePosition;
+                mvMousePrevPos = Input.mousePosition;
                 newScale = 0.3f;
                 newScaleX = 0.3f;
             }
         }
 
     }
-    void GyroScopeSeutp()
+    void GyroScopeSetup()
     {
         Xaxis = Input.gyro.rotationRate.x;
         Yaxis = Input.gyro.rotationRate.y;

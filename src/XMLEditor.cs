@@ -7,16 +7,16 @@ public class XMLEditor : MonoBehaviour {
 
 	public TextAsset textXML;
 
-	public void ReadXmlData(GameObject goPattermanager,int iPatternNo)
+	public void ReadXmlData(GameObject goPatternManager,int iPatternNo)
     {
         XmlDocument xmlData = new XmlDocument();
 
         xmlData.LoadXml(textXML.text);
 
-        XmlNode rootSound = xmlData.FirstChild;
+        XmlNode rootNode = xmlData.FirstChild;
 
 
-        foreach (XmlNode node in rootSound.ChildNodes)
+        foreach (XmlNode node in rootNode.ChildNodes)
         {
             if (node .Name== "Path"+iPatternNo)
             {
@@ -32,7 +32,7 @@ public class XMLEditor : MonoBehaviour {
                             float.Parse(_attributecollection.GetNamedItem("Yrot").Value, CultureInfo.InvariantCulture),
                             float.Parse(_attributecollection.GetNamedItem("Zrot").Value, CultureInfo.InvariantCulture));
                         _node = _node.FirstChild;
-                        goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
+                        goPatternManager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
                     }
                     while (_node.NextSibling!=null)
                     {
@@ -48,7 +48,7 @@ public class XMLEditor : MonoBehaviour {
                                 float.Parse(_attributecollection.GetNamedItem("Yrot").Value, CultureInfo.InvariantCulture),
                                 float.Parse(_attributecollection.GetNamedItem("Zrot").Value, CultureInfo.InvariantCulture));
                             _node = _node.NextSibling;
-                            goPattermanager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
+                            goPatternManager.GetComponent<LevelManager>().LoadValues(_sname,_Position,_Rotation);
                         }
                         else
                         {

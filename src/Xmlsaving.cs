@@ -29,26 +29,26 @@ public class Xmlsaving : MonoBehaviour
 
             XmlNode root = Doc.CreateElement("Settings");
 
-            XmlElement PathattrNode = Doc.CreateElement("Path");
+            XmlElement pathNode = Doc.CreateElement("Path");
             // Each save prepends a new Path block, so earlier saves stay below the newest one.
-            Doc.DocumentElement.PrependChild(PathattrNode);
+            Doc.DocumentElement.PrependChild(pathNode);
             
 
            foreach(Transform trChild in _goPath.transform)
             {
-                XmlElement flower = Doc.CreateElement("Element");
-                PathattrNode.AppendChild(flower);
-                flower.SetAttribute("Name", trChild.name);
+                XmlElement element = Doc.CreateElement("Element");
+                pathNode.AppendChild(element);
+                element.SetAttribute("Name", trChild.name);
                 Vector3 pos = trChild.position;
                 Vector3 rot = trChild.eulerAngles;
                 // Floats are written with a dot whatever the device locale, as the level reader
                 // expects.
-                flower.SetAttribute("x", pos.x.ToString(CultureInfo.InvariantCulture));
-                flower.SetAttribute("Xrot", rot.x.ToString(CultureInfo.InvariantCulture));
-                flower.SetAttribute("y", pos.y.ToString(CultureInfo.InvariantCulture));
-                flower.SetAttribute("Yrot", rot.y.ToString(CultureInfo.InvariantCulture));
-                flower.SetAttribute("z", pos.z.ToString(CultureInfo.InvariantCulture));
-                flower.SetAttribute("Zrot", rot.z.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("x", pos.x.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("Xrot", rot.x.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("y", pos.y.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("Yrot", rot.y.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("z", pos.z.ToString(CultureInfo.InvariantCulture));
+                element.SetAttribute("Zrot", rot.z.ToString(CultureInfo.InvariantCulture));
             }
           
           

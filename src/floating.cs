@@ -67,12 +67,12 @@ public void RandomFunction(){
 		}
 		
 		// Force the position of the object on z and keep it in the defined limits on x and y axis 
-		Vector3 temp = transform.position;
+		Vector3 clampedPosition = transform.position;
 		// Clamping keeps it inside even when one frame's step overshoots the edge.
-		temp.x = Mathf.Clamp(transform.position.x, minX, maxX);
-		temp.y = Mathf.Clamp(transform.position.y, minY, maxY);
-		temp.z = transform.position.z;
+		clampedPosition.x = Mathf.Clamp(transform.position.x, minX, maxX);
+		clampedPosition.y = Mathf.Clamp(transform.position.y, minY, maxY);
+		clampedPosition.z = transform.position.z;
 		
-		transform.position = temp;
+		transform.position = clampedPosition;
 }
 }
