@@ -22,7 +22,7 @@ public class AdjustSizeandPosition : MonoBehaviour
 	{
 		// The reference aspect is 4:3; a 16:9 screen (1.778) gives a factor of about 1.33.
 		mfDefaultRatio 		= 1.3334f;
-		mfCurrentScreenRatio	= (float)Screen.width / (float)Screen.height;
+		mfCurrentScreenRatio	= (float)Screen.width / Screen.height;
 		
 		mfResolutionFactor	= mfCurrentScreenRatio / mfDefaultRatio;
 

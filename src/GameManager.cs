@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		mgoSoundHandler = Instantiate(_goSoundHandler) as GameObject;
+		mgoSoundHandler = Instantiate(_goSoundHandler);
 	}
 
 
@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour {
 	public void LoadGame()
 	{
 
-        mgoGameplayHandler = Instantiate(_goGameplahandler) as GameObject;
+        mgoGameplayHandler = Instantiate(_goGameplahandler);
 	}
 
 	#endregion

@@ -15,7 +15,7 @@ public class GameOverScreen : MonoBehaviour {
         GetComponent<Canvas>().worldCamera = GameObject.Find("HUDcamara").GetComponent<Camera>();
         _goHighScore.GetComponent<Text>().text = PlayerPrefs.GetFloat("HighScore" + PlayerPrefs.GetInt("Level")).ToString();
 		_goScore.GetComponent<Text> ().text = Camera.main.GetComponentInChildren<PlayerGun>().miScore.ToString();
-		_goAccuracy.GetComponent<Text> ().text = Camera.main.GetComponentInChildren<PlayerGun>().iAccuracy + "  %".ToString();
+		_goAccuracy.GetComponent<Text> ().text = Camera.main.GetComponentInChildren<PlayerGun>().iAccuracy + "  %";
 		_goCoin.GetComponent<Text> ().text = Camera.main.GetComponentInChildren<PlayerGun>().iMoney.ToString();
 		_goMoney.GetComponent<Text> ().text = PlayerPrefs.GetInt("Coin").ToString();
         PlayerPrefs.SetInt("RateCount", PlayerPrefs.GetInt("RateCount") + 1);

@@ -60,13 +60,13 @@ public class GameplayHandler : MonoBehaviour {
 
 	void LoadPlayer()
 	{
-		mgoPlayer = Instantiate(_goPlayer) as GameObject;
+		mgoPlayer = Instantiate(_goPlayer);
 
 		mgoPlayer.transform.parent = Camera.main.transform;
 
 		// Weapon is set in GunSelection and mgoFlpoint in LoadContainer. Both must run before
 		// this.
-		mgoGun = Instantiate(Weapon) as GameObject;
+		mgoGun = Instantiate(Weapon);
 
 		mgoGun.transform.parent = mgoFlpoint.transform;
 
@@ -78,9 +78,9 @@ public class GameplayHandler : MonoBehaviour {
     void LoadContainer()
     {
 
-        mgoWareHouse = Instantiate(_goWareHouse) as GameObject;
+        mgoWareHouse = Instantiate(_goWareHouse);
 
-        mgoFlpoint = Instantiate(_goFlpoint) as GameObject;
+        mgoFlpoint = Instantiate(_goFlpoint);
     }
 
     void GunSelection()
@@ -130,7 +130,7 @@ public class GameplayHandler : MonoBehaviour {
     void LoadLevelManager()
     {
 
-        mgoLevelManager = Instantiate(_goLevelManager) as GameObject;
+        mgoLevelManager = Instantiate(_goLevelManager);
 
         mgoLevelManager.GetComponent<LevelManager>().GenarateObstacle();
     }

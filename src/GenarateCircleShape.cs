@@ -35,7 +35,7 @@ public class GenarateCircleShape : MonoBehaviour {
 			Vector3 pos = PointOnCircle( p, fRadius,x,iTotalNoofObjects);
 
 			Quaternion rot =  Quaternion.FromToRotation (Vector3.forward, p-pos);
-			GameObject segment = Instantiate(_goTargetBoard, pos, rot) as GameObject;
+			GameObject segment = Instantiate(_goTargetBoard, pos, rot);
 			
 			segment.GetComponent<CircularPath>().InitializeObject(this.gameObject,fRotationSpeed);
 

@@ -33,7 +33,7 @@ public class GunSelectionScreen : MonoBehaviour
         // Every visit resets the selection to gun 1, so the spec bars, glow and name always start
         // on the revolver.
         PlayerPrefs.SetInt("GunNO", 1);
-        _goGunname.GetComponent<Text>().text = "REVOLVER".ToString();
+        _goGunname.GetComponent<Text>().text = "REVOLVER";
         _Light = Camera.main.GetComponent<CamaraScripts>().Gamelight;
         _Light.position = new Vector3(0.0f, 0.0f, 0.0f);
         _Light.eulerAngles = new Vector3(30.0f, 0.0f, 0.0f);
@@ -58,7 +58,7 @@ public class GunSelectionScreen : MonoBehaviour
         {
             PlayerPrefs.SetInt("GunNO", 1);
             _goGunSpec.GetComponent<Text>().text = "it can make your score :  X1";
-            _goGunname.GetComponent<Text>().text = "REVOLVER".ToString();
+            _goGunname.GetComponent<Text>().text = "REVOLVER";
             SetConfigValues();
             SetGlow();
         }
@@ -68,7 +68,7 @@ public class GunSelectionScreen : MonoBehaviour
             // The gun is marked selected before ownership is checked. If the player can't afford
             // it, "GunNO" stays 2 while the shop opens.
             PlayerPrefs.SetInt("GunNO", 2);
-            _goGunname.GetComponent<Text>().text = "M-80".ToString();
+            _goGunname.GetComponent<Text>().text = "M-80";
             _goGunSpec.GetComponent<Text>().text = "it can make your score :  X2";
             SetConfigValues();
             SetGlow();
@@ -98,7 +98,7 @@ public class GunSelectionScreen : MonoBehaviour
         {
             PlayerPrefs.SetInt("GunNO", 3);
             _goGunSpec.GetComponent<Text>().text = "it can make your score :  X3";
-            _goGunname.GetComponent<Text>().text = "UMP-45".ToString();
+            _goGunname.GetComponent<Text>().text = "UMP-45";
             SetConfigValues();
             SetGlow();
             if (PlayerPrefs.GetInt("Availabe3") != 1)

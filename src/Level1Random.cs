@@ -36,7 +36,7 @@ public class Level1Random : MonoBehaviour {
 		{
 			Pos = this.transform.position;
 			
-			mgoTargetboard = Instantiate(_goTargetBoard)as GameObject;
+			mgoTargetboard = Instantiate(_goTargetBoard);
 			
 			// Parked off-scene until the first hit moves it to a listed spot.
 			mgoTargetboard.transform.position = new Vector3(100,100,0);
@@ -123,7 +123,7 @@ public class Level1Random : MonoBehaviour {
 		
 		case "HumanBody":
 			
-			goTemp = Instantiate(_goHumanBody) as GameObject;
+			goTemp = Instantiate(_goHumanBody);
 			
 			goTemp.transform.position = pos;
 			
@@ -135,7 +135,7 @@ public class Level1Random : MonoBehaviour {
 
 		case "HBody":
 			
-			goTemp = Instantiate(_goMoveTaget) as GameObject;
+			goTemp = Instantiate(_goMoveTaget);
 			
 			goTemp.transform.position = pos;
 			
@@ -145,7 +145,7 @@ public class Level1Random : MonoBehaviour {
 		break;
 
 		case "TargetHolder":
-			goTemp = Instantiate(_goCircle) as GameObject;
+			goTemp = Instantiate(_goCircle);
 
 			
 			goTemp.transform.position = pos;
@@ -158,7 +158,7 @@ public class Level1Random : MonoBehaviour {
         // The key has to match the XML node name exactly, including the space. Names with no case
         // are ignored.
         case "targetboard_ base":
-            goTemp = Instantiate(_goStand) as GameObject;
+            goTemp = Instantiate(_goStand);
             
             
             goTemp.transform.position = pos;

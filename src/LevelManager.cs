@@ -31,7 +31,7 @@ public class LevelManager : MonoBehaviour {
 	void InstanciateLevel_1()
 	{
 
-		mgoLevel1 = Instantiate(_goLevelRandom1) as GameObject;
+		mgoLevel1 = Instantiate(_goLevelRandom1);
 
 		mgoLevel1.transform.position = mvPos;
 

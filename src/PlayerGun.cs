@@ -169,7 +169,7 @@ public class PlayerGun : MonoBehaviour
                                 // Moves the decal 0.01 along the surface normal so it does not
                                 // z-fight with the surface it sits on.
                                 position = position + vFromToRotation * Vector3.forward * 0.01f;
-                                GameObject BulletHole = Instantiate(_goBullethole, position, vFromToRotation) as GameObject;
+                                GameObject BulletHole = Instantiate(_goBullethole, position, vFromToRotation);
 
                                 // Parenting makes the hole follow moving targets and vanish with
                                 // them when they are destroyed.
@@ -203,7 +203,7 @@ public class PlayerGun : MonoBehaviour
                                     mfGameOverTimer = mfGameOverTimer+20.0f;
                                     miCount = 0;
                                 }
-                                GameObject explode2 = Instantiate(_goExplosion2, hit.collider.gameObject.transform.position, Quaternion.identity) as GameObject;
+                                GameObject explode2 = Instantiate(_goExplosion2, hit.collider.gameObject.transform.position, Quaternion.identity);
                                 Destroy(explode2, 2.0f);
 
                             }
@@ -211,7 +211,7 @@ public class PlayerGun : MonoBehaviour
                             {
                                 mbHit = true;
                                 Soundhandler.Instance.PLayBottleSound();
-                                GameObject explode = Instantiate(_goExplosion, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation) as GameObject;
+                                GameObject explode = Instantiate(_goExplosion, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                                 Destroy(explode, 2.0f);
                             }
 
@@ -229,11 +229,11 @@ public class PlayerGun : MonoBehaviour
                                         HudManager.GetComponent<ReloadingEffect>().bReloadButton = false;
                                     }
                                 }
-                                GameObject goBullet = Instantiate(_goBullet, vBullet, GunPoint.transform.rotation) as GameObject;
+                                GameObject goBullet = Instantiate(_goBullet, vBullet, GunPoint.transform.rotation);
                                 // The bullet is purely visual, sent at 500 units per second
                                 // towards the hit point and removed after 0.3 s.
                                 goBullet.GetComponent<Rigidbody>().velocity = (hit.point - vBullet).normalized * 500;
-                                GameObject goBulletSpark = Instantiate(_goGunSPark, vBullet, GunPoint.transform.rotation) as GameObject;
+                                GameObject goBulletSpark = Instantiate(_goGunSPark, vBullet, GunPoint.transform.rotation);
 
                                
                                 --ibulletCount;
@@ -268,7 +268,7 @@ public class PlayerGun : MonoBehaviour
                                 Scoring();
                                 if (iMovetxt != 0)
                                 { 
-                                    GameObject goText = Instantiate(_goMoveTxt) as GameObject;
+                                    GameObject goText = Instantiate(_goMoveTxt);
                                     goText.GetComponent<TextMesh>().text = "+" + iMovetxt.ToString("0");
                                     // Coins pile up in tenths: for example, icoin 7 plus a
                                     // 45-point hit gives 52, so 5 coins are stored and 2 carry
@@ -465,12 +465,12 @@ public class PlayerGun : MonoBehaviour
         miTotalCoin = PlayerPrefs.GetInt("Coin");
         if (fHitDistance > 1.0f)
         {
-            iMovetxt = ((int)(100 / (fHitDistance))) * PlayerPrefs.GetInt("GunNO");
+            iMovetxt = (int)(100 / fHitDistance) * PlayerPrefs.GetInt("GunNO");
             miScore = miScore + iMovetxt;
         }
         else
         {
-            iMovetxt = ((int)(100)) * PlayerPrefs.GetInt("GunNO");
+            iMovetxt = 100 * PlayerPrefs.GetInt("GunNO");
             miScore = miScore + iMovetxt;
         }
         // Accuracy is the score per shot fired, scaled down by the gun number; shots fired at
@@ -538,7 +538,7 @@ public class PlayerGun : MonoBehaviour
                         Vector3 position = hit.point;
                         Quaternion vFromToRotation = Quaternion.FromToRotation(Vector3.forward, hit.normal);
                         position = position + vFromToRotation * Vector3.forward * 0.01f;
-                        GameObject BulletHole = Instantiate(_goBullethole, position, vFromToRotation) as GameObject;
+                        GameObject BulletHole = Instantiate(_goBullethole, position, vFromToRotation);
 
                         BulletHole.transform.parent = hit.collider.gameObject.transform;
 
@@ -567,7 +567,7 @@ public class PlayerGun : MonoBehaviour
                             miCount = 0;
                             mfGameOverTimer = mfGameOverTimer + 20.0f;
                         }
-                        GameObject explode2 = Instantiate(_goExplosion2, hit.collider.gameObject.transform.position, Quaternion.identity) as GameObject;
+                        GameObject explode2 = Instantiate(_goExplosion2, hit.collider.gameObject.transform.position, Quaternion.identity);
                         Destroy(explode2, 2.0f);
 
                     }
@@ -575,7 +575,7 @@ public class PlayerGun : MonoBehaviour
                     {
                         mbHit = true;
                         Soundhandler.Instance.PLayBottleSound();
-                        GameObject explode = Instantiate(_goExplosion, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation) as GameObject;
+                        GameObject explode = Instantiate(_goExplosion, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                         Destroy(explode, 2.0f);
                     }
 
@@ -585,9 +585,9 @@ public class PlayerGun : MonoBehaviour
                     if (mbReload)
                     {
                         
-                        GameObject goBullet = Instantiate(_goBullet, vBullet, GunPoint.transform.rotation) as GameObject;
+                        GameObject goBullet = Instantiate(_goBullet, vBullet, GunPoint.transform.rotation);
                         goBullet.GetComponent<Rigidbody>().velocity = (hit.point - vBullet).normalized * 500;
-                        GameObject goBulletSpark = Instantiate(_goGunSPark, vBullet, GunPoint.transform.rotation) as GameObject;
+                        GameObject goBulletSpark = Instantiate(_goGunSPark, vBullet, GunPoint.transform.rotation);
 
                        
                         --ibulletCount;
@@ -619,7 +619,7 @@ public class PlayerGun : MonoBehaviour
                         Scoring();
                         if (iMovetxt != 0)
                         {
-                            GameObject goText = Instantiate(_goMoveTxt) as GameObject;
+                            GameObject goText = Instantiate(_goMoveTxt);
                             goText.GetComponent<TextMesh>().text = "+" + iMovetxt.ToString("0");
                             icoin = icoin + iMovetxt;
                             if (icoin > 9)

@@ -109,12 +109,12 @@ public class SettingsScreen : MonoBehaviour
     {
         if(PlayerPrefs.GetInt("Control") == 0)
         {
-            _goControl.GetComponent<Text>().text = "TOUCH".ToString();
+            _goControl.GetComponent<Text>().text = "TOUCH";
             Camera.main.GetComponent<CamaraScripts>().mbbyroScope = false;
         }
         else
         {
-            _goControl.GetComponent<Text>().text = "GYRO".ToString();
+            _goControl.GetComponent<Text>().text = "GYRO";
             Camera.main.GetComponent<CamaraScripts>().mbbyroScope = true;
         }
     }

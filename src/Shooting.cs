@@ -24,13 +24,13 @@ public class Shooting : MonoBehaviour {
             Vector3 vBullet = _goGun.transform.position;
             vBullet.y = _goGun.transform.position.y+0.5f;
 
-            GameObject goBullet = Instantiate(_goBullet,vBullet , _goGun.transform.rotation) as GameObject;
+            GameObject goBullet = Instantiate(_goBullet,vBullet , _goGun.transform.rotation);
         }
 
 
     }
     void LoadBullet()
     {
-        mgoBullet = Instantiate(_goBullet) as GameObject;
+        mgoBullet = Instantiate(_goBullet);
     }
 }

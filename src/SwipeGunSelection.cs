@@ -45,7 +45,7 @@ public class SwipeGunSelection : MonoBehaviour {
 		vPos.x += _fRadius * Mathf.Cos(fPlaceAngle * Mathf.Deg2Rad);
 		vPos.z += _fRadius * Mathf.Sin(fPlaceAngle * Mathf.Deg2Rad);
 
-		GameObject goSelectionItem = Instantiate(_goSelectionItemList[iItemNo], vPos, _goSelectionItemList[iItemNo].transform.rotation) as GameObject;
+		GameObject goSelectionItem = Instantiate(_goSelectionItemList[iItemNo], vPos, _goSelectionItemList[iItemNo].transform.rotation);
 
 		Vector3 vTemp = _goSelectionItemList[iItemNo].transform.eulerAngles;
 		// Turns each copy to face outward; e.g. fPlaceAngle -90 with no offset gives 450, wrapped once

@@ -20,7 +20,7 @@ public class UIHandler : MonoBehaviour {
 			Destroy (mgoCurrentScreen);
 		}
 		// The first list entry is the starting screen, so the list must not be empty.
-		mgoCurrentScreen	= Instantiate (_lsUIList [0]) as GameObject;
+		mgoCurrentScreen	= Instantiate (_lsUIList [0]);
 	}
 
 	public static void ShowScreen(string str)
@@ -40,7 +40,7 @@ public class UIHandler : MonoBehaviour {
 				{
 					Destroy (mgoCurrentScreen);
 				}
-				mgoCurrentScreen	= Instantiate (_lsUIList [a]) as GameObject;
+				mgoCurrentScreen	= Instantiate (_lsUIList [a]);
 			}
 		}
 	}
