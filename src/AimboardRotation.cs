@@ -10,11 +10,6 @@ public class AimboardRotation : MonoBehaviour {
 	public GameObject _goCircle3;
 
 
-	Vector3 vRot1;
-	Vector3 vRot2 ;
-	Vector3 vRot3 ;
-
-
 	// Use this for initialization
 	void Start () 
 	{
@@ -24,19 +19,6 @@ public class AimboardRotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-
-		vRot1 = _goCircle1.transform.eulerAngles;
-
-		vRot2 = _goCircle2.transform.eulerAngles;
-
-
-		vRot3 = _goCircle3.transform.eulerAngles;
-
-
-
-		_goCircle1.transform.eulerAngles = vRot1;
-		_goCircle2.transform.eulerAngles = vRot2;
-		_goCircle3.transform.eulerAngles = vRot3;
 
 		_goCircle1.transform.RotateAround(_goCircle1.transform.position,Vector3.right,40 * Time.deltaTime);
 		_goCircle2.transform.RotateAround(_goCircle2.transform.position,Vector3.left,35* Time.deltaTime);

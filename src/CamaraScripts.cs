@@ -223,8 +223,6 @@ public class CamaraScripts : MonoBehaviour {
 	public void SetCamaraposition()
 	{
 
-		Vector3 vCameraPos = Vector3.zero;
-		
 		// Change sensitivity Based on Gun Selection
 
 		if(PlayerPrefs.GetInt("GunNO") == 1)
@@ -252,8 +250,7 @@ public class CamaraScripts : MonoBehaviour {
 		{
 			//Camara Position
 			
-			vCameraPos = new Vector3(	42.13f,20.08f,-18.62f);
-			this.transform.position = vCameraPos;
+			this.transform.position = new Vector3(	42.13f,20.08f,-18.62f);
 			this.transform.eulerAngles = new Vector3(0,180f,0);
 			
 			//Light Position
@@ -268,8 +265,7 @@ public class CamaraScripts : MonoBehaviour {
 		{
 			
 			// Camara position
-			vCameraPos = new Vector3(	24.89472f,13.31228f,-64.1814f);
-			this.transform.position = vCameraPos;
+			this.transform.position = new Vector3(	24.89472f,13.31228f,-64.1814f);
 			this.transform.eulerAngles = new Vector3(0,270f,0);
 			
 
@@ -284,8 +280,7 @@ public class CamaraScripts : MonoBehaviour {
 		{
 			
 			// Camara position
-			vCameraPos = new Vector3(	2.650141f,44.26188f,160.1708f);
-			this.transform.position = vCameraPos;
+			this.transform.position = new Vector3(	2.650141f,44.26188f,160.1708f);
 			this.transform.eulerAngles = new Vector3(0,180f,0);
 			
 
@@ -298,8 +293,7 @@ public class CamaraScripts : MonoBehaviour {
 		else if(PlayerPrefs.GetInt("Level") == 4)
 		{
 			//Camara position
-			vCameraPos = new Vector3(	96.64268f,44.26188f,123.5464f);
-			this.transform.position = vCameraPos;
+			this.transform.position = new Vector3(	96.64268f,44.26188f,123.5464f);
 			this.transform.eulerAngles = new Vector3(0,270f,0);
 
 

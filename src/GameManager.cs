@@ -22,9 +22,9 @@ public class GameManager : MonoBehaviour {
 
 	void Start () 
 	{
+		// Gyro input has to be enabled before Input.gyro returns readings.
 		Input.gyro.enabled = true;
 
-		// Gyro input has to be enabled before Input.gyro returns readings.
 		Application.targetFrameRate = 60;
 		
 	}

@@ -69,8 +69,7 @@ public class HudScreen : MonoBehaviour
 
     void DisplayBullet()
     {
-            int iBulletNo = mgoPlayer.GetComponent<PlayerGun>().ibulletCount;
-            _goBulletNo.GetComponent<Text>().text = iBulletNo.ToString();
+            _goBulletNo.GetComponent<Text>().text = mgoPlayer.GetComponent<PlayerGun>().ibulletCount.ToString();
     }
     void ReloadSign()
     {

@@ -25,7 +25,6 @@ public class LoadingScreen : MonoBehaviour {
 			PlayerPrefs.SetInt ("Music", 1);
 			PlayerPrefs.SetInt ("Sound", 1);
 			PlayerPrefs.SetInt ("Control", 0);
-			PlayerPrefs.SetInt ("Level", 1);
 		}
 
 		if (PlayerPrefs.GetInt ("Music") == 1)

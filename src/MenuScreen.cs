@@ -105,16 +105,13 @@ public class MenuScreen : MonoBehaviour
     void LateUpdate () {
 		if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (Input.GetKeyDown(KeyCode.Escape))
-            {
-                // The first Escape only sends an app-quit interaction with a random 0 or 1. Every
-                // later Escape quits, because iQuit is never reset while this screen exists.
-                if (iQuit < 1)
-                    UnityInteractor.Send(eInteractionType.eAPP_QUIT, string.Empty, "" + Random.Range(0, 2), null);
-                else
-                    Application.Quit();
-                iQuit++;
-            }
+            // The first Escape only sends an app-quit interaction with a random 0 or 1. Every
+            // later Escape quits, because iQuit is never reset while this screen exists.
+            if (iQuit < 1)
+                UnityInteractor.Send(eInteractionType.eAPP_QUIT, string.Empty, "" + Random.Range(0, 2), null);
+            else
+                Application.Quit();
+            iQuit++;
         }
 	}
 }

@@ -216,8 +216,6 @@ public class PlayerGun : MonoBehaviour
                             }
 
                             Vector3 vBullet = GunPoint.transform.position;
-                            vBullet.z = GunPoint.transform.position.z;
-                            vBullet.x = GunPoint.transform.position.x;
                             // mbReload is false once the magazine is empty, so no bullet is
                             // spawned or counted until a reload.
                             if (mbReload)
@@ -318,10 +316,7 @@ public class PlayerGun : MonoBehaviour
     /// </summary>
     void SettingPos()
     {
-        Quaternion Orientation = Camera.main.transform.rotation;
-      
-        Vector3 vpos = Camera.main.transform.position + Orientation * Vector3.forward * 2;
-        transform.position = vpos;
+        transform.position = Camera.main.transform.position + Camera.main.transform.rotation * Vector3.forward * 2;
     }
     /// <summary>
     /// An empty magazine blocks firing; pressing the HUD reload button refills to the gun's
@@ -580,8 +575,6 @@ public class PlayerGun : MonoBehaviour
                     }
 
                     Vector3 vBullet = GunPoint.transform.position;
-                    vBullet.z = GunPoint.transform.position.z;
-                    vBullet.x = GunPoint.transform.position.x;
                     if (mbReload)
                     {
                         

@@ -24,7 +24,7 @@ public class Shooting : MonoBehaviour {
             Vector3 vBullet = _goGun.transform.position;
             vBullet.y = _goGun.transform.position.y+0.5f;
 
-            GameObject goBullet = Instantiate(_goBullet,vBullet , _goGun.transform.rotation);
+            Instantiate(_goBullet,vBullet , _goGun.transform.rotation);
         }
 
 

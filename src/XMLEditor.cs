@@ -62,7 +62,6 @@ public class XMLEditor : MonoBehaviour {
     }
     private XmlAttributeCollection GetAttributes(XmlNode node)
     {
-        XmlAttributeCollection attr = node.Attributes;
-        return attr;
+        return node.Attributes;
     }
 }

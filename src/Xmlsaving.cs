@@ -27,8 +27,6 @@ public class Xmlsaving : MonoBehaviour
         {
             Doc.Load(filePath);
 
-            XmlNode root = Doc.CreateElement("Settings");
-
             XmlElement pathNode = Doc.CreateElement("Path");
             // Each save prepends a new Path block, so earlier saves stay below the newest one.
             Doc.DocumentElement.PrependChild(pathNode);
