@@ -29,10 +29,10 @@ public class GenarateCircleShape : MonoBehaviour {
 	{
 		Vector3 p = transform.position;
 
-		for(int x=0; x < iTotalNoofObjects;x ++)
+		for(int iObjNo=0; iObjNo < iTotalNoofObjects;iObjNo ++)
 		{
 			
-			Vector3 pos = PointOnCircle( p, fRadius,x,iTotalNoofObjects);
+			Vector3 pos = PointOnCircle( p, fRadius,iObjNo,iTotalNoofObjects);
 
 			Quaternion rot =  Quaternion.FromToRotation (Vector3.forward, p-pos);
 			GameObject segment = Instantiate(_goTargetBoard, pos, rot);
@@ -51,15 +51,15 @@ public class GenarateCircleShape : MonoBehaviour {
 	{
 
 		// Even steps: with 7 objects the step is 360/7 = 51.43 degrees.
-		float x = iObjNo * 360f/iTotalNoofObjects;
+		float fAngle = iObjNo * 360f/iTotalNoofObjects;
 
 		
 		Vector3 pos;
 		
 
-		pos.y =  center.y + radius * Mathf.Sin(x * Mathf.Deg2Rad);
+		pos.y =  center.y + radius * Mathf.Sin(fAngle * Mathf.Deg2Rad);
 
-		pos.z = center.z + radius * Mathf.Cos(x * Mathf.Deg2Rad);
+		pos.z = center.z + radius * Mathf.Cos(fAngle * Mathf.Deg2Rad);
 
 		pos.x = center.x;
 

@@ -21,14 +21,14 @@ public class LevelManager : MonoBehaviour {
     // Use this for initialization
 	public void GenarateObstacle()
 	{
-		InstanciateLevel_1();
+		InstantiateLevel_1();
 
 		// Must come after the level root exists. Each XML entry is passed through LoadValues to
 		// mgoLevel1.
 		this.gameObject.GetComponent<XMLEditor>().ReadXmlData(this.gameObject,PlayerPrefs.GetInt("Level"));
 	}
 	
-	void InstanciateLevel_1()
+	void InstantiateLevel_1()
 	{
 
 		mgoLevel1 = Instantiate(_goLevelRandom1);
@@ -45,7 +45,7 @@ public class LevelManager : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Only valid after InstanciateLevel_1. Before that, mgoLevel1 is null.
+	/// Only valid after InstantiateLevel_1. Before that, mgoLevel1 is null.
 	/// </summary>
 	public void LoadValues(string name, Vector3 pos, Vector3 rot)
 	{
