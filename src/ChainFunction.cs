@@ -44,8 +44,7 @@ public class ChainFunction : MonoBehaviour {
 
 		if(this.transform.position.x >2.5f)
 		{
-			// Passing 2.5 turns the x target toward -3, and passing -2 turns
-			// it back toward 3.
+			// Passing 2.5 turns the x target toward -3, and passing -2 turns it back toward 3.
 			mfXpos = -3.0f;
 		}
 		if(this.transform.position.x <-2f)
